@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.IO;
+using prirenix.Common.AutomationFramework;
+
+namespace prirenix.Common.Test
+{
+    /// <summary>
+    /// Internal test product carrying a list of files.
+    /// </summary>
+    interface IListProduct : ITestProduct<List<FileInfo>>
+    {
+        bool ListMethod();
+    }
+}
