@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using UnusedAnnotations = prirenix.Common.Annotations;
+using UnusedAnnotations = JetBrains.Annotations;
 
 namespace prirenix.Common.Base {
 	/// <summary>

@@ -1,4 +1,4 @@
-using prirenix.Common.Annotations;
+using JetBrains.Annotations;
 using NLog;
 using System.Collections.Generic;
 using System.ComponentModel;

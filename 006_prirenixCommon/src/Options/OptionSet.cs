@@ -1,4 +1,4 @@
-using prirenix.Common.Annotations;
+using JetBrains.Annotations;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -142,6 +142,20 @@ namespace prirenix.Common.Options
             {
                 return null;
             }
+        }
+
+        /// <summary>
+        /// Loads the settings; an OptionSet without saved settings keeps its values.
+        /// </summary>
+        public virtual void LoadSettings()
+        {
+        }
+
+        /// <summary>
+        /// Saves the settings; an OptionSet without saved settings has nothing to save.
+        /// </summary>
+        public virtual void SaveSettings()
+        {
         }
 
         #region property changed information and events

@@ -1,5 +1,4 @@
 using System.IO;
-using prirenix.Common.AutomationFramework;
 
 namespace prirenix.Common.Test
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using prirenix.Common.AutomationFramework;
 
 namespace prirenix.Common.Test
 {

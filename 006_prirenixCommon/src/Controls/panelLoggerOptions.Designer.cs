@@ -1,4 +1,4 @@
-namespace MCVideoRedoer
+namespace prirenix.Common.Controls
 {
     partial class panelLoggerOptions
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace MCVideoRedoer
+namespace prirenix.Common.Controls
 {
 
     public partial class panelLoggerOptions : UserControl
@@ -11,38 +11,57 @@ namespace MCVideoRedoer
             //Initialize Form
             InitializeComponent();
         }
+
+        private LegacyOptions.ILoggerOptions _options;
+        /// <summary>
+        /// The logger options the panel shows and edits; the panel is enabled once it has them.
+        /// </summary>
+        public LegacyOptions.ILoggerOptions Options
+        {
+            get { return _options; }
+            set
+            {
+                _options = value;
+                Enabled = value != null;
+                if (value != null)
+                {
+                    ShowLoggerOptions();
+                }
+            }
+        }
+
         private void checkBoxSaveLog_CheckedChanged(object sender, EventArgs e)
         {
-            GlobalOptions.SaveLog = checkBoxSaveLog.Checked;
-            if (GlobalOptions.SaveLog)
+            Options.SaveLog = checkBoxSaveLog.Checked;
+            if (Options.SaveLog)
             {
                 checkBoxRotateLog.Enabled = true;
                 // Writing back the stored values only raises the child handlers if a control's
-                // state differs from GlobalOptions.
-                checkBoxRotateLog.Checked = GlobalOptions.RotateLog;
-                checkBoxDeleteOldLogs.Checked = GlobalOptions.DeleteOldLogs;
-                numericUpDownRotateLogDays.Value = GlobalOptions.RotateLogDays;
+                // state differs from Options.
+                checkBoxRotateLog.Checked = Options.RotateLog;
+                checkBoxDeleteOldLogs.Checked = Options.DeleteOldLogs;
+                numericUpDownRotateLogDays.Value = Options.RotateLogDays;
             }
             else
             {
                 checkBoxRotateLog.Enabled = false;
                 checkBoxDeleteOldLogs.Enabled = false;
                 numericUpDownRotateLogDays.Enabled = false;
-                checkBoxRotateLog.Checked = GlobalOptions.RotateLog;
-                checkBoxDeleteOldLogs.Checked = GlobalOptions.DeleteOldLogs;
-                numericUpDownRotateLogDays.Value = GlobalOptions.RotateLogDays;
+                checkBoxRotateLog.Checked = Options.RotateLog;
+                checkBoxDeleteOldLogs.Checked = Options.DeleteOldLogs;
+                numericUpDownRotateLogDays.Value = Options.RotateLogDays;
 
             }
 
             // Every handler marks the settings as changed, even when the value written back equals
             // the stored one.
-            GlobalOptions.ConfigChanged = true;
+            Options.ConfigChanged = true;
         }
 
         private void checkBoxRotateLog_CheckedChanged(object sender, EventArgs e)
         {
-            GlobalOptions.RotateLog = checkBoxRotateLog.Checked;
-            if (GlobalOptions.RotateLog)
+            Options.RotateLog = checkBoxRotateLog.Checked;
+            if (Options.RotateLog)
             {
                 checkBoxDeleteOldLogs.Enabled = true;
             }
@@ -51,16 +70,16 @@ namespace MCVideoRedoer
                 checkBoxDeleteOldLogs.Enabled = false;
                 // The stored value is reapplied even while the box is disabled, so turning
                 // rotation back on restores the earlier choice.
-                checkBoxDeleteOldLogs.Checked = GlobalOptions.DeleteOldLogs;
+                checkBoxDeleteOldLogs.Checked = Options.DeleteOldLogs;
             }
-            GlobalOptions.ConfigChanged = true;
+            Options.ConfigChanged = true;
         }
 
         private void checkBoxDeleteOldLogs_CheckedChanged(object sender, EventArgs e)
         {
-            GlobalOptions.DeleteOldLogs = checkBoxDeleteOldLogs.Checked;
+            Options.DeleteOldLogs = checkBoxDeleteOldLogs.Checked;
             // All three flags must be set before the day count can be edited.
-            if (GlobalOptions.SaveLog & GlobalOptions.RotateLog & GlobalOptions.DeleteOldLogs)
+            if (Options.SaveLog & Options.RotateLog & Options.DeleteOldLogs)
             {
                 numericUpDownRotateLogDays.Enabled = true;
                 labelDeleteOldLogs.Enabled = true;
@@ -70,8 +89,8 @@ namespace MCVideoRedoer
                 numericUpDownRotateLogDays.Enabled = false;
                 labelDeleteOldLogs.Enabled = false;
             }
-            numericUpDownRotateLogDays.Value = GlobalOptions.RotateLogDays;
-            GlobalOptions.ConfigChanged = true;
+            numericUpDownRotateLogDays.Value = Options.RotateLogDays;
+            Options.ConfigChanged = true;
         }
 
         private void numericUpDownRotateLogDays_ValueChanged(object sender, EventArgs e)
@@ -82,31 +101,32 @@ namespace MCVideoRedoer
             {
                 checkBoxDeleteOldLogs.Checked = false;
                 // The control's range of 0 to 257 fits in a uint, so the cast does not overflow.
-                GlobalOptions.RotateLogDays = (uint)numericUpDownRotateLogDays.Value;
+                Options.RotateLogDays = (uint)numericUpDownRotateLogDays.Value;
             }
             else
             {
-                GlobalOptions.RotateLogDays = (uint)numericUpDownRotateLogDays.Value;
+                Options.RotateLogDays = (uint)numericUpDownRotateLogDays.Value;
             }
-            GlobalOptions.ConfigChanged = true;
+            Options.ConfigChanged = true;
         }
         internal void ShowLoggerOptions()
         {
             // Set Controls to current settings
-            checkBoxSaveLog.Checked = GlobalOptions.SaveLog;
-            // Each Checked or Value assignment that changes the control raises its handler, so
-            // loading the settings also sets ConfigChanged.
-            checkBoxRotateLog.Checked = GlobalOptions.RotateLog;
-            checkBoxDeleteOldLogs.Checked = GlobalOptions.DeleteOldLogs;
+            bool configChanged = Options.ConfigChanged;
+            checkBoxSaveLog.Checked = Options.SaveLog;
+            // Each Checked or Value assignment that changes the control raises its handler, which
+            // sets ConfigChanged; the flag is put back once the settings are shown.
+            checkBoxRotateLog.Checked = Options.RotateLog;
+            checkBoxDeleteOldLogs.Checked = Options.DeleteOldLogs;
             // Value must lie between the control's Minimum of 0 and Maximum of 257, or the
             // assignment throws; a stored RotateLogDays above 257 would stop the panel from
             // loading.
-            numericUpDownRotateLogDays.Value = GlobalOptions.RotateLogDays;
+            numericUpDownRotateLogDays.Value = Options.RotateLogDays;
 
-            if (GlobalOptions.SaveLog)
+            if (Options.SaveLog)
             {
                 checkBoxRotateLog.Enabled = true;
-                if (GlobalOptions.RotateLog)
+                if (Options.RotateLog)
                 {
                     checkBoxDeleteOldLogs.Enabled = true;
                 }
@@ -122,7 +142,7 @@ namespace MCVideoRedoer
             }
             // The day count is enabled on SaveLog and DeleteOldLogs alone, without RotateLog,
             // unlike the CheckedChanged handler.
-            if (GlobalOptions.SaveLog && GlobalOptions.DeleteOldLogs)
+            if (Options.SaveLog && Options.DeleteOldLogs)
             {
                 numericUpDownRotateLogDays.Enabled = true;
                 labelDeleteOldLogs.Enabled = true;
@@ -133,11 +153,15 @@ namespace MCVideoRedoer
                 numericUpDownRotateLogDays.Enabled = false;
                 labelDeleteOldLogs.Enabled = false;
             }
+            Options.ConfigChanged = configChanged;
         }
 
         private void panelLoggerOptions_Load(object sender, EventArgs e)
         {
-            ShowLoggerOptions();
+            if (Options != null)
+            {
+                ShowLoggerOptions();
+            }
         }
 
     }
