@@ -15,8 +15,6 @@ namespace prirenix.Common.Logging
 
       private readonly Logger _logger = LogManager.GetLogger("SimpleLogger");
 
-      private readonly Logger _unformattedLogger = LogManager.GetLogger("unformattedSimpleLogger");
-
       private SimpleLogger()
       {
          this.Configuration = LogManager.Configuration ?? new LoggingConfiguration();
@@ -81,11 +79,12 @@ namespace prirenix.Common.Logging
       }
 
       /// <summary>
-      /// Writes the closing line of the program's log and flushes it.
+      /// Writes the closing line of the program's log and flushes it. It goes through the formatted logger,
+      /// because the first target's "unformatted*" rule is final and would keep the line from the others.
       /// </summary>
       public void GoodByeMessage(string appNameText)
       {
-         this._unformattedLogger.Info($"{appNameText} closed at {DateTime.Now}.");
+         this._logger.Info($"{appNameText} closed at {DateTime.Now}.");
          LogManager.Flush();
       }
    }
