@@ -11,7 +11,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("85A4793D-C751-4A55-9914-8681D6FC29E3")]
-[TypeIdentifier]
 public interface IMJFieldAutomation
 {
     /// <summary>

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("DE3219B3-E66F-46BB-AA62-7D4FC00F0878")]
-[TypeIdentifier]
 public interface IMJFieldsAutomation
 {
     [MethodImpl(MethodImplOptions.PreserveSig)]

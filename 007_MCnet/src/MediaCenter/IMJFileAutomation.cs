@@ -5,13 +5,11 @@ using System.Runtime.InteropServices;
 namespace MediaCenter;
 
 /// <summary>
-/// One library file. TypeIdentifier marks an embedded interop type, matched to the player's
-/// interface by its Guid.
+/// One library file, matched to the player's interface by its Guid.
 /// </summary>
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("4B6603ED-F6D4-4CFC-BDE8-0ED676E5D814")]
-[TypeIdentifier]
 public interface IMJFileAutomation
 {
     /// <summary>
@@ -49,6 +47,14 @@ public interface IMJFileAutomation
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [DispId(35)]
     int GetKey();
+
+    /// <summary>
+    /// Fills a template such as "[Name] ([Filename])" with this file's field values.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    [DispId(38)]
+    [return: MarshalAs(UnmanagedType.BStr)]
+    string GetFilledTemplate([MarshalAs(UnmanagedType.BStr)] string strTemplate);
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [DispId(39)]

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("75DAFBE4-C6C4-42F1-931B-1B6733DEE8E9")]
-[TypeIdentifier]
 public interface IMJFilesAutomation
 {
     [MethodImpl(MethodImplOptions.PreserveSig)]

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("64057145-18D3-494A-AA34-303985B834D8")]
-[TypeIdentifier]
 public interface IMJPlaybackAutomation
 {
     /// <summary>

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("019514D4-0444-488A-9446-C4EC179D8149")]
-[TypeIdentifier]
 public interface IMJPlaylistAutomation
 {
     string Name { [DispId(1)] get; [DispId(1)] set; }

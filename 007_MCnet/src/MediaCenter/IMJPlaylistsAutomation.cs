@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("D1007EE5-8DBD-408B-A991-12F752B9713F")]
-[TypeIdentifier]
 public interface IMJPlaylistsAutomation
 {
     [MethodImpl(MethodImplOptions.PreserveSig)]

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("3838BAA2-E5E7-49C5-872F-D58586BD9731")]
-[TypeIdentifier]
 public interface IMJVersionAutomation
 {
     int Major { [DispId(1)] get; [DispId(1)] set; }

@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("210DE2C7-269B-440E-85A6-184B8626831F")]
-[TypeIdentifier]
 public interface IMJZoneAutomation
 {
     [MethodImpl(MethodImplOptions.PreserveSig)]

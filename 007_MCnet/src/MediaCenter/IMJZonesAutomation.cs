@@ -10,7 +10,6 @@ namespace MediaCenter;
 [ComImport]
 [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 [Guid("2C03E49C-E18C-4F44-8D70-8B656AD43215")]
-[TypeIdentifier]
 public interface IMJZonesAutomation
 {
     [MethodImpl(MethodImplOptions.PreserveSig)]

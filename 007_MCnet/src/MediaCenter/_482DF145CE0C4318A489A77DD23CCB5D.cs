@@ -7,11 +7,10 @@ using System.Security.Permissions;
 namespace MediaCenter
 {
 	/// <summary>
-	/// Declared by GUID and TypeIdentifier only, so the runtime matches this against the player's
+	/// Declared by GUID only, so the runtime matches this against the player's
 	/// registered type; changing the GUID breaks the binding.
 	/// </summary>
 	[global::System.Runtime.InteropServices.Guid("BF9EA151-B5FE-4A06-A6B3-3687D6609037")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.InterfaceType(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
 	public interface IMJAutomation
@@ -46,6 +45,11 @@ namespace MediaCenter
 		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		IMJFileAutomation GetFile([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string strFilename);
+
+		[global::System.Runtime.InteropServices.DispId(15)]
+		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
+		[MethodImpl(MethodImplOptions.PreserveSig)]
+		IMJViewItemAutomation GetViewItem([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string strFullName);
 
 		/// <summary>
 		/// The handle arrives as a 32-bit int; widen it with new IntPtr(value) before passing it to
@@ -97,7 +101,6 @@ namespace MediaCenter
 	public delegate void IMJAutomationEvents_FireMJEventEventHandler([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrType, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrParam1, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.BStr)] string bstrParam2);
 
 	[global::System.Runtime.InteropServices.Guid("8BEAA4CF-CC11-4FDD-8F53-C997424B1885")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.InterfaceType(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
 	public interface IMJCurPlaylistAutomation

@@ -87,6 +87,7 @@ namespace MCnet.COM {
             } catch (Exception ex) {
                 switch (ex.HResult) {
                     case -2147221021:
+                    case -2147467263: // E_NOTIMPL: no COM to ask (Mono); launching still works
                         // No instance was found
                         ClassLogger.Info("No running instance of MC found.");
                         MCAutomation instance = LaunchMC();
@@ -140,7 +141,7 @@ namespace MCnet.COM {
             ClassLogger.Info("Launching Media Center...");
             try {
                 MCAutomation mcInstance =
-                    (MCAutomation) Activator.CreateInstance(Type.GetTypeFromProgID("MediaJukebox Application"));
+                    (MCAutomation) Microsoft.VisualBasic.Interaction.CreateObject("MediaJukebox Application");
                 if (ValidateInstance(mcInstance)) {
                     ConnectionTimer.Enabled = false;
                     ClassLogger.Info("Successfully launched Media Center.");

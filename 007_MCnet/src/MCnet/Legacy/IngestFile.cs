@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using MCnet.COM;
 
 using prirenix.Common.Utilities;
 using prirenix.Common.Logging;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel;
 using System.IO;
+using MCnet.COM;
 using Logging = prirenix.Common.Logging;
 using Utilities = prirenix.Common.Utilities;
 
