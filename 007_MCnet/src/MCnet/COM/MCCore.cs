@@ -172,10 +172,15 @@ namespace MCnet.COM {
         /// </summary>
         public static IMJFileAutomation ReplaceFile(IMJFileAutomation oldFile, string newFilename, bool deleteOld, bool overrideTypeMatching = false) {
             string oldFilename = oldFile.Filename;
+            bool imported = IsFileImported(newFilename);
             IMJFileAutomation newFile = ImportFile(newFilename);
-            if (!overrideTypeMatching && !string.Equals(oldFile.Get("Media Type", false), newFile.Get("Media Type", false), StringComparison.OrdinalIgnoreCase))
-                throw new InvalidOperationException("The new file's media type (" + newFile.Get("Media Type", false) +
-                    ") does not match the old file's (" + oldFile.Get("Media Type", false) + "): " + newFilename);
+            string oldType = oldFile.Get("Media Type", false), newType = newFile.Get("Media Type", false);
+            if (!overrideTypeMatching && !string.Equals(oldType, newType, StringComparison.OrdinalIgnoreCase)) {
+                // An entry imported only to learn the new file's type leaves again.
+                if (!imported) newFile.SilentDeleteFile();
+                throw new InvalidOperationException("The new file's media type (" + newType + ") does not match the old file's (" +
+                    oldType + "): " + newFilename);
+            }
             if (newFile.GetKey() != oldFile.GetKey()) newFile.SilentDeleteFile();
             oldFile.Filename = newFilename;
             if (deleteOld && File.Exists(oldFilename)) File.Delete(oldFilename);
