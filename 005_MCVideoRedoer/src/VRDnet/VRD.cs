@@ -73,6 +73,7 @@ namespace VRDnet
                 {
                     try
                     {
+                        _ = Instance;
                         _ = Profiles;
                         _ = VersionString;
                     }
@@ -252,9 +253,9 @@ namespace VRDnet
 
         /// <summary>
         /// Opens the source and starts an ad scan (autoCut cuts the ads rather than marking them).
-        /// Returns, once the scan is under way, the scan's project file in the temp folder: where
-        /// SaveProjectFile writes when it is given no other name, and what a cancel may delete
-        /// without touching the source. Null when the scan could not start.
+        /// Returns, once the scan is under way, the scan's own project file (a new name in the temp
+        /// folder): where SaveProjectFile writes when given no other name, and what a cancel may
+        /// delete without touching the source. Null when the scan could not start.
         /// </summary>
         public static FileInfo RunAdScan(string sourceFilename, bool autoCut, bool forceReopen)
         {
@@ -263,7 +264,7 @@ namespace VRDnet
                 return null;
             }
             WaitUntilUnderWay(() => Instance.IsScanInProgress());
-            return new FileInfo(Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(sourceFilename) + ".VPrj"));
+            return new FileInfo(Path.ChangeExtension(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), ".VPrj"));
         }
 
         /// <summary>
