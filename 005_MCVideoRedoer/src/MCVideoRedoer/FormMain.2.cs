@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using NDesk.Options;
+using Mono.Options;
 
 using prirenix.Common;
 using prirenix.Common.Controls;
@@ -120,9 +120,9 @@ namespace MCVideoRedoer
         }
         private void LoadIngesterSettings()
         {
-            // The mode is always PassThrough and the source type always File. Only the values
+            // The mode is always Standard and the source type always Single. Only the values
             // below come from the saved settings.
-            Ingester.Mode = IngestFile.IngestModes.PassThrough;
+            Ingester.Mode = IngestFile.IngestModes.Standard;
             // A saved IngestType outside the enum is replaced with the Ingester's current value,
             // so the next load reads a valid number.
             if (Enum.IsDefined(typeof(IngestFile.IngestTypes), Properties.Settings.Default.IngestType))
@@ -138,7 +138,7 @@ namespace MCVideoRedoer
             Ingester.AddAsStackTop = Properties.Settings.Default.AddAsStackTop;
 
             Ingester.DeleteSource = Properties.Settings.Default.DeleteSource;
-            Ingester.SourceType = Ingester.SourceTypes.File;
+            Ingester.SourceType = Ingester.SourceTypes.Single;
         }
         private void SaveUserSettings()
         {
@@ -631,7 +631,7 @@ namespace MCVideoRedoer
                 SimpleLogger.Instance.Error("  AutoRun will be disabled.");
                 CliParseError = true;
 
-                return IngestFile.IngestTypes.None;
+                return Ingester.IngestType;
             }
         }
         #endregion
@@ -1654,7 +1654,7 @@ namespace MCVideoRedoer
         /// <param name="e">The <see cref="System.ComponentModel.RunWorkerCompletedEventArgs"/> instance containing the event data.</param>
         void Ingester_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (Ingester.Status == Ingester.Statuses.Succeeded)
+            if (Ingester.Status == Ingester.Statuses.Completed)
             {
                 Status = Statuses.Completed;
             }

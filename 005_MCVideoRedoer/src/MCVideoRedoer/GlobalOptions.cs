@@ -170,6 +170,7 @@ namespace MCVideoRedoer
             }
 
 			Program.Options.AutoRunOptions.LoadSettings();
+			Program.Options.LoggerOptions.LoadSettings();
 
 			global::MCVideoRedoer.Properties.Settings.Default.Save();
 		}

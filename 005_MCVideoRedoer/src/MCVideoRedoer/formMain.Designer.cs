@@ -332,6 +332,7 @@ namespace MCVideoRedoer
             this.cancelQueueToolStripMenuItem.Name = "cancelQueueToolStripMenuItem";
             this.cancelQueueToolStripMenuItem.Size = new System.Drawing.Size( 170, 22 );
             this.cancelQueueToolStripMenuItem.Text = "Cancel Processing";
+            this.cancelQueueToolStripMenuItem.Click += new System.EventHandler( this.cancelQueueToolStripMenuItem_Click );
             // 
             // exitToolStripMenuItem
             // 

@@ -14,7 +14,8 @@ using System.Windows.Forms;
 
 using global::MCnet;
 using global::MCnet.COM;
-using global::MCnet.COM.IngestFile;
+using global::MCnet.Legacy;
+using static global::MCnet.Legacy.IngestFile;
 using global::prirenix.Common.Controls;
 using global::prirenix.Common.Logging;
 using global::prirenix.Common.Options;
@@ -422,7 +423,7 @@ namespace MCVideoRedoer
         private void LoadIngesterSettings()
         {
             // Enforce specific Ingester Mode
-            this.Ingester.Mode = IngestModes.File;
+            this.Ingester.Mode = IngestModes.Standard;
 
             // A stored IngestType that is not a defined enum value is replaced by the Ingester's
             // current type and written back. LoadUserSettings then saves it to disk.
@@ -442,9 +443,9 @@ namespace MCVideoRedoer
 
             this.Ingester.DeleteSource = Properties.Settings.Default.DeleteSource;
 
-            // Ignore the SourceType setting and save Nothing by default.
+            // Ignore the SourceType setting and use Single by default.
             //   (This enforces simplicity.  If the user knows what this setting is, he can pass it in from the command-line.)
-            this.Ingester.SourceType = Ingester.SourceTypes.Nothing;
+            this.Ingester.SourceType = Ingester.SourceTypes.Single;
         }
 
         /// <summary>
@@ -517,8 +518,9 @@ namespace MCVideoRedoer
             // passes null, so each flag here can only turn an option on. A switch with '=' needs a
             // value, or NDesk.Options throws OptionException, which is caught below. The lambdas
             // run during Parse, in command-line order.
-            NDesk.Options.OptionSet o = 
-                new NDesk.Options.OptionSet
+            bool showHelp = false;
+            Mono.Options.OptionSet o = 
+                new Mono.Options.OptionSet
                 {
                     { "s|source=", "the source filename (must be a full filename) to process.",
                         v => 
@@ -641,7 +643,7 @@ namespace MCVideoRedoer
                     { "h|help", "show the help dialog.",
                       v => 
                       {
-                          throw new NotImplementedException( "Help file not done yet." );
+                          showHelp = v != null;
                       } 
                     },
                 };
@@ -668,7 +670,7 @@ namespace MCVideoRedoer
             {
                 extraArgs = o.Parse( args );
             }
-            catch ( NDesk.Options.OptionException ex )
+            catch ( Mono.Options.OptionException ex )
             {
                 StringBuilder errors = new StringBuilder( "Command Line Error" + Environment.NewLine );
                 errors.AppendLine( "  Parsing Error:" );
@@ -677,6 +679,12 @@ namespace MCVideoRedoer
 
                 // This exception leaves Init and so the form's constructor.
                 throw new InvalidOperationException( errors.ToString(), ex );
+            }
+
+            // ShowHelp ends the process, so nothing below runs when help is requested.
+            if ( showHelp )
+            {
+                this.ShowHelp( o );
             }
 
             // extraArgs will be non-empty if there were extra options provided.
@@ -702,12 +710,34 @@ namespace MCVideoRedoer
             }
         }
 
+        private void ShowHelp( Mono.Options.OptionSet p )
+        {
+            SimpleLogger.Instance.Info( "Showing command line Help Message and exiting." );
+            StringBuilder helpMessage = new StringBuilder();
+            helpMessage.AppendLine( Program.AppNameText + " Command Line Help" );
+            helpMessage.AppendLine();
+            helpMessage.AppendLine( "Usage:" );
+            helpMessage.AppendLine( "Process a recording with VideoReDo using the chosen Profile, then ingest the output into Media Center." );
+            helpMessage.AppendLine();
+            helpMessage.AppendLine( "Options:" );
+
+            StringWriter sw = new StringWriter();
+            p.WriteOptionDescriptions( sw );
+            helpMessage.Append( sw );
+
+            prirenix.Utilities.Controls.formCommandHelp helpForm = new prirenix.Utilities.Controls.formCommandHelp();
+            helpForm.HelpContents = helpMessage;
+            helpForm.ShowDialog();
+
+            Environment.Exit( 1 );
+        }
+
         private IngestTypes ParseIngestType( string typeString )
         {
             try
             {
                 // Enum.Parse is case-sensitive here, so "stack" fails while "Stack" parses. Any
-                // failure falls back to Detect and sets CliParseError.
+                // failure keeps the current type and sets CliParseError.
                 return ( IngestTypes )Enum.Parse( typeof( IngestTypes ), typeString );
             }
             catch
@@ -716,7 +746,7 @@ namespace MCVideoRedoer
                 SimpleLogger.Instance.Error( "  AutoRun will be disabled." );
                 this.CliParseError = true;
                 
-                return IngestTypes.Detect;
+                return this.Ingester.IngestType;
             }
         }
 
@@ -1480,13 +1510,13 @@ namespace MCVideoRedoer
 
         private bool FinishVRDProcessor( FileInfo finishedFile, bool cancelled )
         {
-            if ( Program.Options.QsfFirstMode && !this.QsfPassComplete )
-            {
-                return this.FinishVRDQsfMode( finishedFile, cancelled );
-            }
-            else if ( this.AdScanMode )
+            if ( this.AdScanMode )
             {
                 return this.FinishVRDAdScanMode( finishedFile, cancelled );
+            }
+            else if ( Program.Options.QsfFirstMode && !this.QsfPassComplete )
+            {
+                return this.FinishVRDQsfMode( finishedFile, cancelled );
             }
             else
             {
@@ -1666,6 +1696,13 @@ namespace MCVideoRedoer
             SimpleLogger.Instance.Info( "Launching Ingester..." );
 
             this.InitializeIngesterEvents();
+            // Setting the strings validates them and starts the Ingester's background load; a
+            // failed validation leaves it in Setup. IngestAsync runs only once it is Ready, so a
+            // load still under way is finished by ingester_PropertyChanged.
+            if ( this.Ingester.Status == Ingester.Statuses.Setup )
+            {
+                this.Status = Statuses.Failed;
+            }
             this.Ingester.IngestAsync();
 
         }
@@ -1958,6 +1995,12 @@ namespace MCVideoRedoer
                 case "AddAsStackTop":
                 case "DeleteSource":
                     Program.Options.ConfigChanged = true;
+                    break;
+                case "Status":
+                    if ( this.Status == Statuses.Ingesting )
+                    {
+                        this.Ingester.IngestAsync();
+                    }
                     break;
             }
         }

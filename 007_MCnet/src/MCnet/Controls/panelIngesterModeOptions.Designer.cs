@@ -1,0 +1,152 @@
+namespace MCnet
+{
+    partial class panelIngesterModeOptions
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.groupBoxIngester = new System.Windows.Forms.GroupBox();
+            this.radioButtonClone = new System.Windows.Forms.RadioButton();
+            this.radioButtonStack = new System.Windows.Forms.RadioButton();
+            this.radioButtonReplace = new System.Windows.Forms.RadioButton();
+            this.checkBoxStackClone = new System.Windows.Forms.CheckBox();
+            this.checkBoxCloneOnlyStats = new System.Windows.Forms.CheckBox();
+            this.checkBoxAddAsStackTop = new System.Windows.Forms.CheckBox();
+            this.checkBoxDeleteSource = new System.Windows.Forms.CheckBox();
+            this.groupBoxIngester.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // groupBoxIngester
+            // 
+            this.groupBoxIngester.Controls.Add(this.radioButtonClone);
+            this.groupBoxIngester.Controls.Add(this.radioButtonStack);
+            this.groupBoxIngester.Controls.Add(this.radioButtonReplace);
+            this.groupBoxIngester.Controls.Add(this.checkBoxStackClone);
+            this.groupBoxIngester.Controls.Add(this.checkBoxCloneOnlyStats);
+            this.groupBoxIngester.Controls.Add(this.checkBoxAddAsStackTop);
+            this.groupBoxIngester.Controls.Add(this.checkBoxDeleteSource);
+            this.groupBoxIngester.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxIngester.Location = new System.Drawing.Point(0, 0);
+            this.groupBoxIngester.Name = "groupBoxIngester";
+            this.groupBoxIngester.Size = new System.Drawing.Size(462, 282);
+            this.groupBoxIngester.TabIndex = 0;
+            this.groupBoxIngester.TabStop = false;
+            // 
+            // radioButtonClone
+            // 
+            this.radioButtonClone.AutoSize = true;
+            this.radioButtonClone.Location = new System.Drawing.Point(17, 30);
+            this.radioButtonClone.Name = "radioButtonClone";
+            this.radioButtonClone.TabIndex = 0;
+            this.radioButtonClone.Text = "Clone: copy the source's fields to the new file";
+            this.radioButtonClone.UseVisualStyleBackColor = true;
+            this.radioButtonClone.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
+            // 
+            // radioButtonStack
+            // 
+            this.radioButtonStack.AutoSize = true;
+            this.radioButtonStack.Location = new System.Drawing.Point(17, 56);
+            this.radioButtonStack.Name = "radioButtonStack";
+            this.radioButtonStack.TabIndex = 1;
+            this.radioButtonStack.Text = "Stack: add the new file to the source's stack";
+            this.radioButtonStack.UseVisualStyleBackColor = true;
+            this.radioButtonStack.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
+            // 
+            // radioButtonReplace
+            // 
+            this.radioButtonReplace.AutoSize = true;
+            this.radioButtonReplace.Location = new System.Drawing.Point(17, 82);
+            this.radioButtonReplace.Name = "radioButtonReplace";
+            this.radioButtonReplace.TabIndex = 2;
+            this.radioButtonReplace.Text = "Replace: put the new file in the source's place";
+            this.radioButtonReplace.UseVisualStyleBackColor = true;
+            this.radioButtonReplace.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
+            // 
+            // checkBoxStackClone
+            // 
+            this.checkBoxStackClone.AutoSize = true;
+            this.checkBoxStackClone.Location = new System.Drawing.Point(17, 122);
+            this.checkBoxStackClone.Name = "checkBoxStackClone";
+            this.checkBoxStackClone.TabIndex = 3;
+            this.checkBoxStackClone.Text = "Stack Clone (clone the source's fields when stacking)";
+            this.checkBoxStackClone.UseVisualStyleBackColor = true;
+            this.checkBoxStackClone.CheckedChanged += new System.EventHandler(this.checkBoxStackClone_CheckedChanged);
+            // 
+            // checkBoxCloneOnlyStats
+            // 
+            this.checkBoxCloneOnlyStats.AutoSize = true;
+            this.checkBoxCloneOnlyStats.Location = new System.Drawing.Point(17, 148);
+            this.checkBoxCloneOnlyStats.Name = "checkBoxCloneOnlyStats";
+            this.checkBoxCloneOnlyStats.TabIndex = 4;
+            this.checkBoxCloneOnlyStats.Text = "Clone only stats";
+            this.checkBoxCloneOnlyStats.UseVisualStyleBackColor = true;
+            this.checkBoxCloneOnlyStats.CheckedChanged += new System.EventHandler(this.checkBoxCloneOnlyStats_CheckedChanged);
+            // 
+            // checkBoxAddAsStackTop
+            // 
+            this.checkBoxAddAsStackTop.AutoSize = true;
+            this.checkBoxAddAsStackTop.Location = new System.Drawing.Point(17, 174);
+            this.checkBoxAddAsStackTop.Name = "checkBoxAddAsStackTop";
+            this.checkBoxAddAsStackTop.TabIndex = 5;
+            this.checkBoxAddAsStackTop.Text = "Add the new file as stack top";
+            this.checkBoxAddAsStackTop.UseVisualStyleBackColor = true;
+            this.checkBoxAddAsStackTop.CheckedChanged += new System.EventHandler(this.checkBoxAddAsStackTop_CheckedChanged);
+            // 
+            // checkBoxDeleteSource
+            // 
+            this.checkBoxDeleteSource.AutoSize = true;
+            this.checkBoxDeleteSource.Location = new System.Drawing.Point(17, 200);
+            this.checkBoxDeleteSource.Name = "checkBoxDeleteSource";
+            this.checkBoxDeleteSource.TabIndex = 6;
+            this.checkBoxDeleteSource.Text = "Delete the source file when finished";
+            this.checkBoxDeleteSource.UseVisualStyleBackColor = true;
+            this.checkBoxDeleteSource.CheckedChanged += new System.EventHandler(this.checkBoxDeleteSource_CheckedChanged);
+            // 
+            // panelIngesterModeOptions
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.groupBoxIngester);
+            this.Name = "panelIngesterModeOptions";
+            this.Size = new System.Drawing.Size(462, 282);
+            this.groupBoxIngester.ResumeLayout(false);
+            this.groupBoxIngester.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.GroupBox groupBoxIngester;
+        private System.Windows.Forms.RadioButton radioButtonClone;
+        private System.Windows.Forms.RadioButton radioButtonStack;
+        private System.Windows.Forms.RadioButton radioButtonReplace;
+        private System.Windows.Forms.CheckBox checkBoxStackClone;
+        private System.Windows.Forms.CheckBox checkBoxCloneOnlyStats;
+        private System.Windows.Forms.CheckBox checkBoxAddAsStackTop;
+        private System.Windows.Forms.CheckBox checkBoxDeleteSource;
+    }
+}
