@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace MCAutoQueue
 {
     [Serializable()]
-    public class ProcessorSetting
+    public class ProcessorSetting : INotifyPropertyChanged
 
     {
         public ProcessorSetting()

@@ -365,17 +365,16 @@ namespace MCAutoQueue
 
         internal void ShowTrayBalloon(string message)
             {
-            int timeout = 3000;
+            int timeout = 3;
             ShowTrayBalloon(message, timeout, ToolTipIcon.Info);
             }
         internal void ShowTrayBalloon(string message, int secondsTimeout)
             {
-            int timeout = (int)TimeSpanUtil.ConvertSecondsToMilliseconds(secondsTimeout);
-            ShowTrayBalloon(message, timeout, ToolTipIcon.Info);
+            ShowTrayBalloon(message, secondsTimeout, ToolTipIcon.Info);
             }
         internal void ShowTrayBalloon(string message, ToolTipIcon icon)
             {
-            int timeout = 3000;
+            int timeout = 3;
             ShowTrayBalloon(message, timeout, icon);
             }
         internal void ShowTrayBalloon(string message, int secondsTimeout, ToolTipIcon icon)

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using NDesk.Options;
+using Mono.Options;
 using prirenix.Common.Controls; // MessageBoxEx
 using prirenix.Common.Logging;
 using prirenix.Common.Utilities;
@@ -47,7 +47,7 @@ namespace MCAutoQueue
                 HandleCommandLineErrors(ex);
                 }
 
-            if (Program.Options.AutoRunOptions.RunMinimized)
+            if (Program.Options.AutoRunOptions.RunMinimized && Program.Options.AutoRunOptions.AutoRun)
                 this.WindowState = FormWindowState.Minimized;
 
             // The buttons stay in Loading mode until InitQueue runs on Shown.
