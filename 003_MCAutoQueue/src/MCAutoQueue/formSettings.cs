@@ -59,6 +59,8 @@ namespace MCAutoQueue
 			// AQConfig must be assigned between construction and Show; nothing in this form
 			// supplies one.
 			if (AQConfig == null) { throw new InvalidOperationException("You must pass an AQSettings instance to this form before showing it."); }
+			// Mono's grid builds its columns again once the form is created, dropping the set-up.
+			BindConfiguration(dataGridViewProcessors);
 		}
 		
 		private void Initialize()
@@ -371,6 +373,8 @@ namespace MCAutoQueue
 					if (confirmDeleteResult == DialogResult.Yes)
 					{
 						// Remove the Processor
+						// Mono's grid fails on a current cell left in a removed row
+						dgv.CurrentCell = null;
 						AQConfig.ProcessorConfigs.Remove(thisProcessor);
 					}
 				}
@@ -379,9 +383,9 @@ namespace MCAutoQueue
 
 		private void RefreshSettingsGridView()
 		{
-			// Makes the grid re-read every item, so CellFormatting runs again with the current
-			// Name and DuplicateNameInList values.
-			AQConfig.ProcessorConfigs.ResetBindings();
+			// The list passes each item's changes on to the grid, so the repaint runs CellFormatting
+			// again with the current Name and DuplicateNameInList values. (Resetting the list's
+			// bindings here, while a cell edit ends, breaks Mono's grid.)
 			
 			dataGridViewProcessors.Refresh();
             buttonOK.Enabled = GridViewIsUsable();
