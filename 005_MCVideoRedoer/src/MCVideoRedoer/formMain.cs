@@ -1002,6 +1002,9 @@ namespace MCVideoRedoer
         {
             Program.Options.DeleteDefaultTempRoot();
             Environment.ExitCode = ( int ) Program.ExitType;
+            // A tray icon still shown at exit would be taken down by a finalizer after the display has
+            // closed, which ends the process with code 255 on Mono.
+            this.notifyIconMain.Visible = false;
         }
         
         private void formMain_FormClosing( object sender, FormClosingEventArgs e )
@@ -2077,12 +2080,17 @@ namespace MCVideoRedoer
         private void RestoreFromTray()
         {
             // MinimizeToTray hid the window, so Visible must be restored before leaving Minimized.
+            // Showing it raises Resize while still Minimized (on Mono), so MinimizeToTray is kept out
+            // until the window is back; the tray icon then goes.
+            this.Resize -= formMain_Resize;
             this.Visible = true;
             if ( this.WindowState == FormWindowState.Minimized )
             {
                 this.WindowState = FormWindowState.Normal;
                 this.Activate();
             }
+            this.Resize += formMain_Resize;
+            this.notifyIconMain.Visible = false;
         }
 
         internal void ShowTrayBalloon( string message )

@@ -29,9 +29,8 @@ namespace MCnet
         private void InitializeComponent()
         {
             this.groupBoxIngester = new System.Windows.Forms.GroupBox();
-            this.radioButtonClone = new System.Windows.Forms.RadioButton();
-            this.radioButtonStack = new System.Windows.Forms.RadioButton();
-            this.radioButtonReplace = new System.Windows.Forms.RadioButton();
+            this.labelIngestType = new System.Windows.Forms.Label();
+            this.comboBoxIngestType = new System.Windows.Forms.ComboBox();
             this.checkBoxStackClone = new System.Windows.Forms.CheckBox();
             this.checkBoxCloneOnlyStats = new System.Windows.Forms.CheckBox();
             this.checkBoxAddAsStackTop = new System.Windows.Forms.CheckBox();
@@ -41,9 +40,8 @@ namespace MCnet
             // 
             // groupBoxIngester
             // 
-            this.groupBoxIngester.Controls.Add(this.radioButtonClone);
-            this.groupBoxIngester.Controls.Add(this.radioButtonStack);
-            this.groupBoxIngester.Controls.Add(this.radioButtonReplace);
+            this.groupBoxIngester.Controls.Add(this.labelIngestType);
+            this.groupBoxIngester.Controls.Add(this.comboBoxIngestType);
             this.groupBoxIngester.Controls.Add(this.checkBoxStackClone);
             this.groupBoxIngester.Controls.Add(this.checkBoxCloneOnlyStats);
             this.groupBoxIngester.Controls.Add(this.checkBoxAddAsStackTop);
@@ -55,42 +53,29 @@ namespace MCnet
             this.groupBoxIngester.TabIndex = 0;
             this.groupBoxIngester.TabStop = false;
             // 
-            // radioButtonClone
+            // labelIngestType
             // 
-            this.radioButtonClone.AutoSize = true;
-            this.radioButtonClone.Location = new System.Drawing.Point(17, 30);
-            this.radioButtonClone.Name = "radioButtonClone";
-            this.radioButtonClone.TabIndex = 0;
-            this.radioButtonClone.Text = "Clone: copy the source's fields to the new file";
-            this.radioButtonClone.UseVisualStyleBackColor = true;
-            this.radioButtonClone.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
+            this.labelIngestType.AutoSize = true;
+            this.labelIngestType.Location = new System.Drawing.Point(14, 33);
+            this.labelIngestType.Name = "labelIngestType";
+            this.labelIngestType.TabIndex = 0;
+            this.labelIngestType.Text = "Ingest Type:";
             // 
-            // radioButtonStack
+            // comboBoxIngestType
             // 
-            this.radioButtonStack.AutoSize = true;
-            this.radioButtonStack.Location = new System.Drawing.Point(17, 56);
-            this.radioButtonStack.Name = "radioButtonStack";
-            this.radioButtonStack.TabIndex = 1;
-            this.radioButtonStack.Text = "Stack: add the new file to the source's stack";
-            this.radioButtonStack.UseVisualStyleBackColor = true;
-            this.radioButtonStack.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
-            // 
-            // radioButtonReplace
-            // 
-            this.radioButtonReplace.AutoSize = true;
-            this.radioButtonReplace.Location = new System.Drawing.Point(17, 82);
-            this.radioButtonReplace.Name = "radioButtonReplace";
-            this.radioButtonReplace.TabIndex = 2;
-            this.radioButtonReplace.Text = "Replace: put the new file in the source's place";
-            this.radioButtonReplace.UseVisualStyleBackColor = true;
-            this.radioButtonReplace.CheckedChanged += new System.EventHandler(this.radioButtonIngestType_CheckedChanged);
+            this.comboBoxIngestType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxIngestType.Location = new System.Drawing.Point(100, 30);
+            this.comboBoxIngestType.Name = "comboBoxIngestType";
+            this.comboBoxIngestType.Size = new System.Drawing.Size(150, 21);
+            this.comboBoxIngestType.TabIndex = 1;
+            this.comboBoxIngestType.SelectedIndexChanged += new System.EventHandler(this.comboBoxIngestType_SelectedIndexChanged);
             // 
             // checkBoxStackClone
             // 
             this.checkBoxStackClone.AutoSize = true;
-            this.checkBoxStackClone.Location = new System.Drawing.Point(17, 122);
+            this.checkBoxStackClone.Location = new System.Drawing.Point(17, 74);
             this.checkBoxStackClone.Name = "checkBoxStackClone";
-            this.checkBoxStackClone.TabIndex = 3;
+            this.checkBoxStackClone.TabIndex = 2;
             this.checkBoxStackClone.Text = "Stack Clone (clone the source's fields when stacking)";
             this.checkBoxStackClone.UseVisualStyleBackColor = true;
             this.checkBoxStackClone.CheckedChanged += new System.EventHandler(this.checkBoxStackClone_CheckedChanged);
@@ -98,9 +83,9 @@ namespace MCnet
             // checkBoxCloneOnlyStats
             // 
             this.checkBoxCloneOnlyStats.AutoSize = true;
-            this.checkBoxCloneOnlyStats.Location = new System.Drawing.Point(17, 148);
+            this.checkBoxCloneOnlyStats.Location = new System.Drawing.Point(17, 100);
             this.checkBoxCloneOnlyStats.Name = "checkBoxCloneOnlyStats";
-            this.checkBoxCloneOnlyStats.TabIndex = 4;
+            this.checkBoxCloneOnlyStats.TabIndex = 3;
             this.checkBoxCloneOnlyStats.Text = "Clone only stats";
             this.checkBoxCloneOnlyStats.UseVisualStyleBackColor = true;
             this.checkBoxCloneOnlyStats.CheckedChanged += new System.EventHandler(this.checkBoxCloneOnlyStats_CheckedChanged);
@@ -108,9 +93,9 @@ namespace MCnet
             // checkBoxAddAsStackTop
             // 
             this.checkBoxAddAsStackTop.AutoSize = true;
-            this.checkBoxAddAsStackTop.Location = new System.Drawing.Point(17, 174);
+            this.checkBoxAddAsStackTop.Location = new System.Drawing.Point(17, 126);
             this.checkBoxAddAsStackTop.Name = "checkBoxAddAsStackTop";
-            this.checkBoxAddAsStackTop.TabIndex = 5;
+            this.checkBoxAddAsStackTop.TabIndex = 4;
             this.checkBoxAddAsStackTop.Text = "Add the new file as stack top";
             this.checkBoxAddAsStackTop.UseVisualStyleBackColor = true;
             this.checkBoxAddAsStackTop.CheckedChanged += new System.EventHandler(this.checkBoxAddAsStackTop_CheckedChanged);
@@ -118,9 +103,9 @@ namespace MCnet
             // checkBoxDeleteSource
             // 
             this.checkBoxDeleteSource.AutoSize = true;
-            this.checkBoxDeleteSource.Location = new System.Drawing.Point(17, 200);
+            this.checkBoxDeleteSource.Location = new System.Drawing.Point(17, 152);
             this.checkBoxDeleteSource.Name = "checkBoxDeleteSource";
-            this.checkBoxDeleteSource.TabIndex = 6;
+            this.checkBoxDeleteSource.TabIndex = 5;
             this.checkBoxDeleteSource.Text = "Delete the source file when finished";
             this.checkBoxDeleteSource.UseVisualStyleBackColor = true;
             this.checkBoxDeleteSource.CheckedChanged += new System.EventHandler(this.checkBoxDeleteSource_CheckedChanged);
@@ -141,9 +126,8 @@ namespace MCnet
         #endregion
 
         private System.Windows.Forms.GroupBox groupBoxIngester;
-        private System.Windows.Forms.RadioButton radioButtonClone;
-        private System.Windows.Forms.RadioButton radioButtonStack;
-        private System.Windows.Forms.RadioButton radioButtonReplace;
+        private System.Windows.Forms.Label labelIngestType;
+        private System.Windows.Forms.ComboBox comboBoxIngestType;
         private System.Windows.Forms.CheckBox checkBoxStackClone;
         private System.Windows.Forms.CheckBox checkBoxCloneOnlyStats;
         private System.Windows.Forms.CheckBox checkBoxAddAsStackTop;

@@ -17,6 +17,7 @@ namespace MCnet
         public panelIngesterModeOptions()
         {
             InitializeComponent();
+            comboBoxIngestType.Items.AddRange(new object[] { IngestFile.IngestTypes.Clone, IngestFile.IngestTypes.Stack, IngestFile.IngestTypes.Replace });
         }
 
         /// <summary>
@@ -57,9 +58,7 @@ namespace MCnet
         /// </summary>
         private void ShowSettings()
         {
-            radioButtonClone.Checked = _ingester.IngestType == IngestFile.IngestTypes.Clone;
-            radioButtonStack.Checked = _ingester.IngestType == IngestFile.IngestTypes.Stack;
-            radioButtonReplace.Checked = _ingester.IngestType == IngestFile.IngestTypes.Replace;
+            comboBoxIngestType.SelectedItem = _ingester.IngestType;
             checkBoxStackClone.Checked = _ingester.StackClone;
             checkBoxCloneOnlyStats.Checked = _ingester.CloneOnlyStats;
             checkBoxAddAsStackTop.Checked = _ingester.AddAsStackTop;
@@ -87,23 +86,11 @@ namespace MCnet
             }
         }
 
-        private void radioButtonIngestType_CheckedChanged(object sender, EventArgs e)
+        private void comboBoxIngestType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Only the button being checked counts; the one being unchecked fires too.
-            if (_ingester != null && ((RadioButton)sender).Checked)
+            if (_ingester != null && comboBoxIngestType.SelectedItem != null)
             {
-                if (sender == radioButtonStack)
-                {
-                    _ingester.IngestType = IngestFile.IngestTypes.Stack;
-                }
-                else if (sender == radioButtonReplace)
-                {
-                    _ingester.IngestType = IngestFile.IngestTypes.Replace;
-                }
-                else
-                {
-                    _ingester.IngestType = IngestFile.IngestTypes.Clone;
-                }
+                _ingester.IngestType = (IngestFile.IngestTypes)comboBoxIngestType.SelectedItem;
             }
         }
 
