@@ -70,6 +70,8 @@ namespace MCAutoQueue
             // it into the process exit code. Paths that call Environment.Exit(1) end the process
             // directly and never reach this.
             System.Environment.ExitCode = (int)Program.ExitType;
+            // Mono leaves the tray icon out of the form's components, and removing it at shutdown fails
+            notifyIconNormal.Dispose();
             }
 
         /// <summary>
