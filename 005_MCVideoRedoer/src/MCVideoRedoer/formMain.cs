@@ -516,7 +516,7 @@ namespace MCVideoRedoer
         {
             // Flag switches (no '=') pass a non-null value when present, and the "name-" form
             // passes null, so each flag here can only turn an option on. A switch with '=' needs a
-            // value, or NDesk.Options throws OptionException, which is caught below. The lambdas
+            // value, or Mono.Options throws OptionException, which is caught below. The lambdas
             // run during Parse, in command-line order.
             bool showHelp = false;
             Mono.Options.OptionSet o = 
