@@ -59,18 +59,14 @@ namespace MCAutoQueue
             this.AutoRunOptions.AutoExit = false;
             string configFile = global::MCAutoQueue.Properties.Settings.Default.ConfigFile;
             this.ConfigFile = new FileInfo(string.IsNullOrEmpty(configFile) ? DefaultConfigFileName : configFile);
-            int defaultTimeout = global::MCAutoQueue.Properties.Settings.Default.DefaultTimeout;
-            if (defaultTimeout >= 1 && defaultTimeout <= 35790)
-            {
-                this.DefaultTimeout = defaultTimeout;
-            }
+            this.DefaultTimeout = global::MCAutoQueue.Properties.Settings.Default.DefaultTimeout;
             this.AutoSaveConfig = global::MCAutoQueue.Properties.Settings.Default.AutoSaveConfig;
             this.LoggerOptions.SetupFileLogger();
         }
 
         public override void SaveSettings()
         {
-            global::MCAutoQueue.Properties.Settings.Default.ConfigFile = this.ConfigFile != null ? this.ConfigFile.FullName : string.Empty;
+            global::MCAutoQueue.Properties.Settings.Default.ConfigFile = this.ConfigFile.FullName;
             global::MCAutoQueue.Properties.Settings.Default.DefaultTimeout = this.DefaultTimeout;
             global::MCAutoQueue.Properties.Settings.Default.AutoSaveConfig = this.AutoSaveConfig;
 

@@ -94,11 +94,9 @@ namespace MCAutoQueue
         private int _playlistCount;
         private int _processTotalItems;
         private int _processCurrentItem;
-        private int _builds;
 
         public async void BuildQueue()
         {
-            int build = ++this._builds;
             AQSettings config = this.AQConfig;
             this.StatusMessage = null;
             this.Status = QueueStatus.Initializing;
@@ -113,8 +111,6 @@ namespace MCAutoQueue
             {
                 this.StatusMessage = "Unable to build the queue: " + ex.Message;
             }
-            if (build != this._builds)
-                return;
             this.List.Clear();
             foreach (QueuedFile file in files ?? new List<QueuedFile>())
                 this.List.Add(file);
