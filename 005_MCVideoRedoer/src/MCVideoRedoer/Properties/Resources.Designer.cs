@@ -11,11 +11,6 @@ namespace MCVideoRedoer.Properties {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        internal Resources() {
-        }
-        
         /// <summary>
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
@@ -29,29 +24,16 @@ namespace MCVideoRedoer.Properties {
             }
         }
         
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
         internal static System.Drawing.Bitmap browse_button_26px {
             get {
-                object obj = ResourceManager.GetObject("browse_button_26px", resourceCulture);
+                object obj = ResourceManager.GetObject("browse_button_26px");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap gear {
             get {
-                object obj = ResourceManager.GetObject("gear", resourceCulture);
+                object obj = ResourceManager.GetObject("gear");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
