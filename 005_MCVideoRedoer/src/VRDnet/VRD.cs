@@ -254,8 +254,8 @@ namespace VRDnet
         /// <summary>
         /// Opens the source and starts an ad scan (autoCut cuts the ads rather than marking them).
         /// Returns, once the scan is under way, the scan's own project file (a new name in the temp
-        /// folder): where SaveProjectFile writes when given no other name, and what a cancel may
-        /// delete without touching the source. Null when the scan could not start.
+        /// folder), which a cancel may delete without touching the source. Null when the scan could
+        /// not start.
         /// </summary>
         public static FileInfo RunAdScan(string sourceFilename, bool autoCut, bool forceReopen)
         {
@@ -268,14 +268,13 @@ namespace VRDnet
         }
 
         /// <summary>
-        /// Writes the project of the scanned file (the open file and its cuts) to projectFilename,
-        /// or to the scan's own project file when that is empty, and returns the written file.
+        /// Writes the project of the scanned file (the open file and its cuts) to projectFilename
+        /// and returns the written file.
         /// </summary>
         public static FileInfo SaveProjectFile(FileInfo scanProject, string projectFilename)
         {
-            var result = string.IsNullOrEmpty(projectFilename) ? scanProject : new FileInfo(projectFilename);
-            Instance.WriteProjectFile(result.FullName);
-            return result;
+            Instance.WriteProjectFile(projectFilename);
+            return new FileInfo(projectFilename);
         }
 
         /// <summary>
