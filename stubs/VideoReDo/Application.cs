@@ -42,7 +42,7 @@ namespace VideoReDoStandIn {
 
         public double OutputPercentComplete {
             get { return _percent; }
-            set { _percent = value; }
+            set { throw new NotSupportedException(); }
         }
 
         public string OpenFilename {

@@ -28,7 +28,7 @@ namespace prirenix.Common.Controls
 
             var buttonPanel = new FlowLayoutPanel { AutoSize = true, Anchor = AnchorStyles.Right };
             var results = Results(buttons);
-            var defaultIndex = System.Math.Min((int)defaultButton >> 8, results.Length - 1);
+            var defaultIndex = (int)defaultButton >> 8;
             foreach (var result in results)
             {
                 var button = new Button { Text = result.ToString(), DialogResult = result };
@@ -72,14 +72,8 @@ namespace prirenix.Common.Controls
             {
                 case MessageBoxButtons.OKCancel:
                     return new[] { DialogResult.OK, DialogResult.Cancel };
-                case MessageBoxButtons.AbortRetryIgnore:
-                    return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
-                case MessageBoxButtons.YesNoCancel:
-                    return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
                 case MessageBoxButtons.YesNo:
                     return new[] { DialogResult.Yes, DialogResult.No };
-                case MessageBoxButtons.RetryCancel:
-                    return new[] { DialogResult.Retry, DialogResult.Cancel };
                 default:
                     return new[] { DialogResult.OK };
             }
@@ -93,10 +87,6 @@ namespace prirenix.Common.Controls
                     return SystemIcons.Error.ToBitmap();
                 case MessageBoxIcon.Warning:
                     return SystemIcons.Warning.ToBitmap();
-                case MessageBoxIcon.Information:
-                    return SystemIcons.Information.ToBitmap();
-                case MessageBoxIcon.Question:
-                    return SystemIcons.Question.ToBitmap();
                 default:
                     return null;
             }

@@ -5,19 +5,25 @@ using NLog.Targets;
 namespace prirenix.Common.Logging
 {
    /// <summary>
-   /// Log file under application data\TopLevelLogFolderName\program name (or beside the program with
-   /// LogWithExe), one file a day with RotateLog, the older ones deleted after RotateLogDays with DeleteOldLogs.
+   /// Log file under application data\TopLevelLogFolderName\program name, one file a day with RotateLog,
+   /// the older ones deleted after RotateLogDays with DeleteOldLogs.
    /// </summary>
    public class SimpleFileLogger : SimpleLogTarget, IFileLogger
    {
-      private DirectoryInfo _logDirectory;
-
-      public string FileName { get; set; }
+      public string FileName
+      {
+         get { throw new NotSupportedException(); }
+         set { throw new NotSupportedException(); }
+      }
 
       public FileInfo LogFile => new FileInfo(Path.Combine(this.LogDirectory.FullName,
-         this.BaseName + (this.RotateLog ? "-" + DateTime.Now.ToString("yyyy-MM-dd") : string.Empty) + ".log"));
+         Program.AppName + (this.RotateLog ? "-" + DateTime.Now.ToString("yyyy-MM-dd") : string.Empty) + ".log"));
 
-      public bool LogWithExe { get; set; }
+      public bool LogWithExe
+      {
+         get { throw new NotSupportedException(); }
+         set { throw new NotSupportedException(); }
+      }
 
       public string TopLevelLogFolderName { get; set; }
 
@@ -25,21 +31,10 @@ namespace prirenix.Common.Logging
       {
          get
          {
-            if (this._logDirectory != null)
-            {
-               return this._logDirectory;
-            }
-
-            var folder = this.LogWithExe
-               ? AppDomain.CurrentDomain.BaseDirectory
-               : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                  this.TopLevelLogFolderName ?? string.Empty, Program.AppName);
-            return new DirectoryInfo(folder);
+            return new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+               this.TopLevelLogFolderName ?? string.Empty, Program.AppName));
          }
-         set
-         {
-            this._logDirectory = value;
-         }
+         set { throw new NotSupportedException(); }
       }
 
       public bool RotateLog { get; set; }
@@ -47,8 +42,6 @@ namespace prirenix.Common.Logging
       public bool DeleteOldLogs { get; set; }
 
       public uint RotateLogDays { get; set; }
-
-      private string BaseName => string.IsNullOrEmpty(this.FileName) ? Program.AppName : this.FileName;
 
       protected override TargetWithLayout GetFormattedLogTarget()
       {
@@ -65,7 +58,7 @@ namespace prirenix.Common.Logging
          var date = this.RotateLog ? "-${date:format=yyyy-MM-dd}" : string.Empty;
          return new FileTarget(name)
          {
-            FileName = Path.Combine(this.LogDirectory.FullName, this.BaseName + date + ".log"),
+            FileName = Path.Combine(this.LogDirectory.FullName, Program.AppName + date + ".log"),
             Layout = layout,
             CreateDirs = true,
          };
@@ -81,7 +74,7 @@ namespace prirenix.Common.Logging
             return;
          }
 
-         foreach (var file in this.LogDirectory.GetFiles(this.BaseName + "-*.log"))
+         foreach (var file in this.LogDirectory.GetFiles(Program.AppName + "-*.log"))
          {
             if (file.LastWriteTime < DateTime.Now.AddDays(-this.RotateLogDays))
             {

@@ -144,19 +144,9 @@ namespace prirenix.Common.Options
             }
         }
 
-        /// <summary>
-        /// Loads the settings; an OptionSet without saved settings keeps its values.
-        /// </summary>
-        public virtual void LoadSettings()
-        {
-        }
+        public void LoadSettings() { throw new NotSupportedException(); }
 
-        /// <summary>
-        /// Saves the settings; an OptionSet without saved settings has nothing to save.
-        /// </summary>
-        public virtual void SaveSettings()
-        {
-        }
+        public void SaveSettings() { throw new NotSupportedException(); }
 
         #region property changed information and events
 
