@@ -30,7 +30,7 @@ namespace prirenix.Common.Utilities
         /// </summary>
         public static string FileExtensionWithoutDot(string extension)
         {
-            return (extension ?? string.Empty).TrimStart('.');
+            return extension.TrimStart('.');
         }
 
         /// <summary>
