@@ -144,9 +144,16 @@ namespace prirenix.Common.Options
             }
         }
 
-        public void LoadSettings() { throw new NotSupportedException(); }
+        #region save/load options
+        // An OptionSet without saved settings keeps its values; a subclass with saved settings overrides these.
+        public virtual void LoadSettings()
+        {
+        }
 
-        public void SaveSettings() { throw new NotSupportedException(); }
+        public virtual void SaveSettings()
+        {
+        }
+        #endregion
 
         #region property changed information and events
 
