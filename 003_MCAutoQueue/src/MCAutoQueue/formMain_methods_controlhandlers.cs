@@ -395,7 +395,7 @@ namespace MCAutoQueue
                     ConfigureButtons(ButtonMode.Processing);
 
                     SimpleLogger.Instance.Info("Starting Queue Processing...");
-                    if (Program.Options.AutoRunOptions.RunMinimized)
+                    if (Program.Options.AutoRunOptions.RunMinimized && Program.Options.AutoRunOptions.AutoRun)
                         MinimizeToTray();
                     ShowTrayBalloon("Starting Queue Processing...");
                     break;
