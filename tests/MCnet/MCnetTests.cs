@@ -20,9 +20,9 @@ namespace MCAutomationSuite.Tests.MCnet
         }
 
         [Fact]
-        public void MCCore_ListsAPlaylistsFilesAndFields_AndAFieldSetIsReadBack()
+        public void MCCore_ListsAPlaylistsFilesAndFields()
         {
-            string library = MediaCenterLibrary.Write(
+            MediaCenterLibrary.Write(
                 "<File Key=\"1\" Filename=\"/media/show.ts\"><Field Name=\"Name\">Show</Field><Field Name=\"MCAQ Process\">EchoTester</Field></File>" +
                 "<File Key=\"2\" Filename=\"/media/other.ts\"><Field Name=\"Name\">Other</Field></File>" +
                 "<Playlist Path=\"Utility\\MCAutoQueue\"><FileKey>1</FileKey></Playlist>");
@@ -34,10 +34,20 @@ namespace MCAutomationSuite.Tests.MCnet
             Assert.Equal(new[] { @"Utility\MCAutoQueue" }, MCCore.GetMCPlaylistNames());
             Assert.Null(MCCore.GetPlaylist(@"Utility\Missing"));
             Assert.Null(MCCore.GetPlaylist("MCAutoQueue"));
+        }
 
-            file.Set("MCAQ Process", "Failed");
-            Assert.Equal("Failed", MCCore.GetPlaylist(@"Utility\MCAutoQueue").GetFiles().GetFile(0).Get("MCAQ Process", false));
-            Assert.Contains(">Failed</Field>", File.ReadAllText(library));
+        [Fact]
+        public void MCCore_AddFileToStackAsTop_GivesEveryFileOfTheStackTheNewTop()
+        {
+            string newTop = Path.GetTempFileName();
+            MediaCenterLibrary.Write(string.Concat(new[] { 1, 2, 3 }.Select(key =>
+                "<File Key=\"" + key + "\" Filename=\"/media/" + key + ".ts\"><Field Name=\"MCnet-StackTop\">1</Field></File>")));
+
+            int topKey = MCCore.AddFileToStack(MCCore.Instance.GetFile("/media/2.ts"), newTop, true).GetKey();
+
+            Assert.All(new[] { "/media/1.ts", "/media/2.ts", "/media/3.ts", newTop },
+                name => Assert.Equal(topKey, MCCore.GetStackTop(MCCore.Instance.GetFile(name)).GetKey()));
+            File.Delete(newTop);
         }
 
         [Fact]

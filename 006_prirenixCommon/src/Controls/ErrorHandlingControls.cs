@@ -21,11 +21,11 @@ namespace prirenix.Common.Controls
         }
 
         /// <summary>
-        /// Shows and logs an error the program goes on from.
+        /// Shows and logs an error the program goes on from; the box closes itself after 30 seconds.
         /// </summary>
         public static void ReportNonFatalError(Exception exception, StringBuilder message, string caption)
         {
-            ReportNonFatalError(exception, message, caption, 0);
+            ReportNonFatalError(exception, message, caption, 30000);
         }
 
         /// <summary>

@@ -46,7 +46,9 @@ namespace MCnet.COM {
             IMJPlaylistsAutomation playlists = Instance.GetPlaylists();
             for (int i = 0; i < playlists.GetNumberPlaylists(); i++) {
                 IMJPlaylistAutomation playlist = playlists.GetPlaylist(i);
-                if (string.Equals(GetFullPath(playlist), path, StringComparison.OrdinalIgnoreCase)) return playlist;
+                if (string.Equals(GetFullPath(playlist), path, StringComparison.OrdinalIgnoreCase)) {
+                    return playlist;
+                }
             }
 
             return null;
@@ -58,7 +60,10 @@ namespace MCnet.COM {
         public static List<string> GetMCPlaylistNames() {
             IMJPlaylistsAutomation playlists = Instance.GetPlaylists();
             var names = new List<string>();
-            for (int i = 0; i < playlists.GetNumberPlaylists(); i++) names.Add(GetFullPath(playlists.GetPlaylist(i)));
+            for (int i = 0; i < playlists.GetNumberPlaylists(); i++) {
+                names.Add(GetFullPath(playlists.GetPlaylist(i)));
+            }
+
             return names;
         }
 
@@ -68,7 +73,10 @@ namespace MCnet.COM {
         public static List<string> GetAllFields() {
             IMJFieldsAutomation fields = Instance.GetFields();
             var names = new List<string>();
-            for (int i = 0; i < fields.GetNumberFields(); i++) names.Add(fields.GetField(i).GetName(false));
+            for (int i = 0; i < fields.GetNumberFields(); i++) {
+                names.Add(fields.GetField(i).GetName(false));
+            }
+
             return names;
         }
 
@@ -78,7 +86,10 @@ namespace MCnet.COM {
         /// </summary>
         public static IEnumerable<IMJFileAutomation> GetMCFileList(IMJFilesAutomation files) {
             var list = new List<IMJFileAutomation>();
-            for (int i = 0; i < files.GetNumberFiles(); i++) list.Add(files.GetFile(i));
+            for (int i = 0; i < files.GetNumberFiles(); i++) {
+                list.Add(files.GetFile(i));
+            }
+
             return list;
         }
 
@@ -112,7 +123,9 @@ namespace MCnet.COM {
 
             string backup = path.TrimEnd('\\', '/') + " Backup " + stamp;
             Directory.CreateDirectory(backup);
-            foreach (string file in Directory.GetFiles(path)) File.Copy(file, Path.Combine(backup, Path.GetFileName(file)));
+            foreach (string file in Directory.GetFiles(path)) {
+                File.Copy(file, Path.Combine(backup, Path.GetFileName(file)));
+            }
         }
 
         /// <summary>
@@ -133,7 +146,9 @@ namespace MCnet.COM {
             IEnumerable<string> except = FileFields.Concat(CopyMetadataUserExceptFields ?? new string[0]);
             foreach (string field in (statsOnly ? StatsFields.ToList() : GetAllFields()).Except(except, StringComparer.OrdinalIgnoreCase)) {
                 string value = oldFile.Get(field, false);
-                if (!string.IsNullOrEmpty(value)) newFile.Set(field, value);
+                if (!string.IsNullOrEmpty(value)) {
+                    newFile.Set(field, value);
+                }
             }
 
             return newFile;
@@ -155,13 +170,20 @@ namespace MCnet.COM {
 
         /// <summary>
         /// Returns the top file of the file's stack (the file itself when it is the top), or null when
-        /// the file is in no stack.
+        /// the file is in no stack. A top that was later stacked under a new top leads on to it.
         /// </summary>
         public static IMJFileAutomation GetStackTop(IMJFileAutomation file) {
             int key;
-            if (!int.TryParse(file.Get(StackTopField, false), out key)) return null;
+            if (!int.TryParse(file.Get(StackTopField, false), out key)) {
+                return null;
+            }
+
             IMJFileAutomation top = Instance.GetFileByKey(key);
-            return top == null || string.IsNullOrEmpty(top.Filename) ? null : top;
+            if (top == null || string.IsNullOrEmpty(top.Filename)) {
+                return null;
+            }
+
+            return top.GetKey() == file.GetKey() ? top : GetStackTop(top) ?? top;
         }
 
         /// <summary>
@@ -170,20 +192,31 @@ namespace MCnet.COM {
         /// Unless overrideTypeMatching is set, both files must be of the same media type. Returns the
         /// entry, which now names the new file.
         /// </summary>
-        public static IMJFileAutomation ReplaceFile(IMJFileAutomation oldFile, string newFilename, bool deleteOld, bool overrideTypeMatching = false) {
+        public static IMJFileAutomation ReplaceFile(IMJFileAutomation oldFile, string newFilename, bool deleteOld,
+            bool overrideTypeMatching = false) {
             string oldFilename = oldFile.Filename;
             bool imported = IsFileImported(newFilename);
             IMJFileAutomation newFile = ImportFile(newFilename);
             string oldType = oldFile.Get("Media Type", false), newType = newFile.Get("Media Type", false);
             if (!overrideTypeMatching && !string.Equals(oldType, newType, StringComparison.OrdinalIgnoreCase)) {
                 // An entry imported only to learn the new file's type leaves again.
-                if (!imported) newFile.SilentDeleteFile();
+                if (!imported) {
+                    newFile.SilentDeleteFile();
+                }
+
                 throw new InvalidOperationException("The new file's media type (" + newType + ") does not match the old file's (" +
                     oldType + "): " + newFilename);
             }
-            if (newFile.GetKey() != oldFile.GetKey()) newFile.SilentDeleteFile();
+
+            if (newFile.GetKey() != oldFile.GetKey()) {
+                newFile.SilentDeleteFile();
+            }
+
             oldFile.Filename = newFilename;
-            if (deleteOld && File.Exists(oldFilename)) File.Delete(oldFilename);
+            if (deleteOld && File.Exists(oldFilename)) {
+                File.Delete(oldFilename);
+            }
+
             return oldFile;
         }
 
@@ -207,9 +240,14 @@ namespace MCnet.COM {
 
         private static IMJFileAutomation ImportFile(string filename) {
             IMJFileAutomation file = Instance.GetFile(filename);
-            if (file == null || string.IsNullOrEmpty(file.Filename)) file = Instance.ImportFile(filename);
-            if (file == null || string.IsNullOrEmpty(file.Filename))
+            if (file == null || string.IsNullOrEmpty(file.Filename)) {
+                file = Instance.ImportFile(filename);
+            }
+
+            if (file == null || string.IsNullOrEmpty(file.Filename)) {
                 throw new InvalidOperationException("Media Center could not import the file: " + filename);
+            }
+
             return file;
         }
     }
