@@ -150,21 +150,23 @@ namespace MCAutomationSuite.Tests.MCVideoRedoer
         }
 
         [Fact]
-        public void Process_SavesWithTheProfile_AndTheFinishPathIngestsItAsAClone()
+        public void AdScanTickedAndUntickedAgain_SavesWithTheProfilesExtension()
         {
             string library;
             string source = Recording(out library);
 
-            string status = ProcessInWindow(source, form => { });
+            string status = ProcessInWindow(source, form =>
+            {
+                var adScan = (CheckBox)form.Controls.Find("checkBoxAdScanMode", true).Single();
+                adScan.CheckState = CheckState.Checked;
+                // Leaving the source box again works out the output name while AdScan is on.
+                typeof(formMain).GetMethod("comboSource_Validating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+                adScan.CheckState = CheckState.Unchecked;
+            });
 
             Assert.Equal("Completed", status);
-            string output = Path.ChangeExtension(source, ".mp4");   // the first profile, H.264 MP4
-            Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(output));
-            XElement clone = LibraryFile(library, output);
-            Assert.NotNull(clone);
-            Assert.Equal("Show", Field(clone, "Name"));
-            Assert.Equal("Series X", Field(clone, "Series"));
-            Assert.NotNull(LibraryFile(library, source));
+            // the first profile, H.264 MP4
+            Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.ChangeExtension(source, ".mp4")));
         }
 
         [Fact]

@@ -171,6 +171,7 @@ namespace MCVideoRedoer
 
 			Program.Options.AutoRunOptions.LoadSettings();
 			Program.Options.LoggerOptions.LoadSettings();
+			Program.Options.LoggerOptions.SetupFileLogger();
 
 			global::MCVideoRedoer.Properties.Settings.Default.Save();
 		}

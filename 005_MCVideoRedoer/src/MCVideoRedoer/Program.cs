@@ -68,9 +68,6 @@ namespace MCVideoRedoer
                 return;
             }
 
-            // The saved options, the logger's among them, are loaded by now.
-            Options.LoggerOptions.SetupFileLogger();
-
             // formMain_FormClosed sets Environment.ExitCode from ExitType.
             Application.Run( mainForm );
         }

@@ -125,15 +125,15 @@ namespace MCVideoRedoer
                     return null;
                 }
 
-                // This rewrites NewExtension through its setter, so the validation and
-                // error-provider updates there run on every read. Example: source "C:\rec\show.ts"
-                // with extension "mp4" gives the candidate "C:\rec\show.mp4", which
-                // NextAvailableFilename turns into a name that does not collide.
-                if ( StringUtilities.Left( NewExtension, 1 ) != "." )
+                // Example: source "C:\rec\show.ts" with extension "mp4" gives the candidate
+                // "C:\rec\show.mp4", which NextAvailableFilename turns into a name that does not
+                // collide.
+                string extension = NewExtension;
+                if ( StringUtilities.Left( extension, 1 ) != "." )
                 {
-                    NewExtension = "." + NewExtension;
+                    extension = "." + extension;
                 }
-                string candidate = Path.ChangeExtension( SourceFilename, NewExtension );
+                string candidate = Path.ChangeExtension( SourceFilename, extension );
 
                 return StringUtilities.NextAvailableFilename( candidate );
             }
@@ -168,6 +168,7 @@ namespace MCVideoRedoer
                     {
                         throw new InvalidOperationException( "Fatal Error: VideoReDo has no valid profile at index 1." );
                     }
+                    this.NewExtension = defaultProfile.Extension;
                     this.SetProperty( ref _selectedProfile, defaultProfile );
                 }
             }
@@ -745,6 +746,7 @@ namespace MCVideoRedoer
                 SimpleLogger.Instance.Error( "Command Line Error: Invalid IngestType provided: " + typeString );
                 SimpleLogger.Instance.Error( "  AutoRun will be disabled." );
                 this.CliParseError = true;
+                this.CliParseErrorMessage = "Command Line Error: Invalid IngestType provided: " + typeString + Environment.NewLine + "  AutoRun will be disabled.";
                 
                 return this.Ingester.IngestType;
             }
@@ -1224,8 +1226,12 @@ namespace MCVideoRedoer
                     this.errorProviderMain.SetError( this.checkBoxQsfPassFirst, String.Empty );
                 }
 
-                //store the previous ingester setup for later use when Adscan mode is unchecked
-                this.AdScanPrevIngester = this.Ingester.ShallowCopy();
+                //store the previous ingester setup for later use when Adscan mode is unchecked; a repeated
+                //enable (FinalizeSetup after --adscan) keeps the first snapshot
+                if ( this._adScanPrevIngester == null )
+                {
+                    this.AdScanPrevIngester = this.Ingester.ShallowCopy();
+                }
                 this.AdScanPrevConfigChanged = Program.Options.ConfigChanged;
 
                 this.comboProfiles.Enabled = false;
@@ -1927,7 +1933,12 @@ namespace MCVideoRedoer
         {
             // e.Cancel is never set, so focus can leave even with a bad path. The text is trimmed
             // first, so surrounding spaces do not defeat File.Exists. Each existing path is added
-            // to the drop-down history once.
+            // to the drop-down history once. While a run has the controls locked, the source and
+            // its output stay as they are (Mono validates every child when a close is cancelled).
+            if ( !this.comboSource.Enabled )
+            {
+                return;
+            }
             this.comboSource.Text = this.comboSource.Text.Trim();
 
             if ( !File.Exists( this.comboSource.Text ) )
