@@ -112,14 +112,14 @@ namespace MCAutoQueue
                 if (Program.Options.DisableProcessorTimeouts)
                 {
                     SimpleLogger.Instance.Warn("Using No Timeout for Processor: " + config.Name);
-                    SetProperty(ref this._timeout, System.Threading.Timeout.InfiniteTimeSpan);
+                    this.Timeout = System.Threading.Timeout.InfiniteTimeSpan;
                 }
                 else if (!this.AQConfig.DisableProcessorTimeouts & config.Timeout > 0)
-                    SetProperty(ref this._timeout, new System.TimeSpan(0, config.Timeout, 0));
+                    this.Timeout = new System.TimeSpan(0, config.Timeout, 0);
                 else if (this.AQConfig.DisableProcessorTimeouts || config.Timeout == 0)
                 {
                     SimpleLogger.Instance.Warn("Using No Timeout for Processor: " + config.Name);
-                    SetProperty(ref this._timeout, System.Threading.Timeout.InfiniteTimeSpan);
+                    this.Timeout = System.Threading.Timeout.InfiniteTimeSpan;
                 }
                 else
                     throw new ArgumentOutOfRangeException("Processor " + config.Name + " has an invalid timeout setting: " +

@@ -389,7 +389,7 @@ namespace MCAutoQueue
                     progressBarQueue.Style = ProgressBarStyle.Blocks;
                     progressBarQueue.Minimum = 0;
                     progressBarQueue.Maximum = QFiles.ProcessTotalItems;
-                    if (progressBarQueue.Value <= 0)
+                    if (progressBarQueue.Value > 0)
                         progressBarQueue.Value = 0;
                     progressBarQueue.Step = 1;
                     ConfigureButtons(ButtonMode.Processing);

@@ -60,7 +60,7 @@ namespace MCAutoQueue
         /// <param name="name">Options - leave off to use the caller provided</param>
         protected void OnValidationErrorCleared([CallerMemberName] string name = "")
             {
-            ValidationErrorEventHandler handler = ValidationError;
+            ValidationErrorClearedEventHandler handler = ValidationErrorCleared;
             if (handler != null)
                 handler(this, new ValidationErrorEventArgs(name, String.Empty));
             }

@@ -111,6 +111,7 @@ namespace MCAutoQueue
 		
 		private void SetupToolTips()
 		{
+			if (tooltipSettings != null) { tooltipSettings.Dispose(); }
 			tooltipSettings = new ToolTip();
 			// Shows tooltips even when the form is not the active window.
 			tooltipSettings.ShowAlways = true;
@@ -668,6 +669,7 @@ namespace MCAutoQueue
 				e.Cancel = true;
 				// Cancel keeps focus in the box, and the saved path is put back.
 				comboBoxPlaylist.Text = AQConfig.QueuePlaylistPath;
+				return;
 			}
 			
 			// A path that doesn't exist in Media Center is still stored and doesn't cancel; it
@@ -779,8 +781,10 @@ namespace MCAutoQueue
 		            // Stores the full path chosen, replacing the relative example path that new
 		            // rows start with.
 		            setting.Command = dlg.FileName;
+		            dlg.Dispose();
                     return true;
 		        }
+		        dlg.Dispose();
 		    }
 
 		    return false;
