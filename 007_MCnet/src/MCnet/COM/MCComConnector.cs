@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Timers;
 using prirenix.Common.Utilities;
 using MediaCenter;
@@ -12,18 +13,33 @@ namespace MCnet.COM {
         private static readonly Timer ConnectionTimer = new Timer();
         private static IMJAutomation _instance;
         /// <summary>
+        /// The attempt under way: it ends with GetMC's result or error, or with the timeout.
+        /// </summary>
+        private static TaskCompletionSource<IMJAutomation> _connecting;
+        /// <summary>
         /// Milliseconds: 120000 is 120 seconds. Zero turns the timer off.
         /// </summary>
         private static int _connectionTimeout = 120000;
 
         public static IMJAutomation Instance {
             get {
-                // Fast path without the lock. The lock means only one GetMC runs at a time. If it
+                // Fast path without the lock. The lock means only one GetMC is awaited at a time. If it
                 // yields null, the next access tries again.
                 if (_instance != null) return _instance;
                 lock (InstanceLock) {
                     if (_instance == null) {
-                        _instance = GetMC();
+                        // GetMC runs on a pool thread, so the connection timer can end this wait
+                        // when the attach or launch hangs.
+                        TaskCompletionSource<IMJAutomation> connecting = new TaskCompletionSource<IMJAutomation>();
+                        _connecting = connecting;
+                        Task.Run(() => {
+                            try {
+                                connecting.TrySetResult(GetMC());
+                            } catch (Exception ex) {
+                                connecting.TrySetException(ex);
+                            }
+                        });
+                        _instance = connecting.Task.GetAwaiter().GetResult();
                     }
                 }
 
@@ -110,6 +126,7 @@ namespace MCnet.COM {
         private static void RunConnectionTimer() {
             if (ConnectionTimeout == 0)
                 return;
+            ConnectionTimer.Elapsed -= ThrowConnectionTimedOut;
             ConnectionTimer.Elapsed += ThrowConnectionTimedOut;
             // One-shot: the timeout fires at most once per start.
             ConnectionTimer.AutoReset = false;
@@ -182,11 +199,13 @@ namespace MCnet.COM {
         }
 
         private static void ThrowConnectionTimedOut(object source, ElapsedEventArgs e) {
-            // The timeout only throws if no instance has been stored by the time it fires.
+            // The timeout only fails the attempt if no instance has been stored by the time it
+            // fires; the waiting caller then throws it.
             if (_instance == null)
                 // ReSharper disable once NotResolvedInText
-                throw new InvalidOperationException(string.Format("MC failed to load within timeout: {0} seconds.",
-                    TimeSpanUtil.ConvertMillisecondsToSeconds(ConnectionTimeout)));
+                _connecting.TrySetException(new InvalidOperationException(string.Format(
+                    "MC failed to load within timeout: {0} seconds.",
+                    TimeSpanUtil.ConvertMillisecondsToSeconds(ConnectionTimeout))));
         }
     }
 }
