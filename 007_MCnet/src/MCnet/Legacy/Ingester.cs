@@ -1129,9 +1129,12 @@ namespace MCnet.Legacy
                 // Make sure we are loaded or validated first.
                 if (Status == Statuses.Setup)
                 {
-                    // After this synchronous load Status is still Loading, not Ready, so the check
-                    // below fails and the current Status is returned.
-                    LoadIngester();
+                    // A synchronous load leaves Status at Loading, so a successful one is made
+                    // Ready here.
+                    if (LoadIngester())
+                    {
+                        Status = Statuses.Ready;
+                    }
                 }
                 if (Status == Statuses.Ready)
                 {
@@ -1176,8 +1179,7 @@ namespace MCnet.Legacy
                         }
                     }
 
-                    // The result is returned but not stored; Status stays Processing after a
-                    // synchronous run.
+                    Status = localStatus;
                     return localStatus;
                 }
                 return this.Status;
@@ -1212,9 +1214,13 @@ namespace MCnet.Legacy
         /// <returns></returns>
         public Ingester ShallowCopy()
         {
-            // MemberwiseClone shares the Sources list, the exception fields and the event
-            // subscribers with the original.
-            return this.MemberwiseClone() as Ingester;
+            // MemberwiseClone shares the exception fields and the other event subscribers with
+            // the original; the copy gets its own Sources list and revalidates itself.
+            Ingester copy = this.MemberwiseClone() as Ingester;
+            copy._sources = new List<SourceItem>(this.Sources);
+            copy.PropertyChanged -= this.Ingester_PropertyChanged;
+            copy.PropertyChanged += copy.Ingester_PropertyChanged;
+            return copy;
         }
 
         /// <summary>
@@ -1234,10 +1240,15 @@ namespace MCnet.Legacy
                 case "SourceString":
                 case "NewString":
                     // Any change to these six settings re-runs validation with errors hidden; a
-                    // pass starts a background load, a failure drops Status back to Setup so a
+                    // pass starts a background load (a Ready Ingester drops back to Setup first, so
+                    // its Sources are loaded again), a failure drops Status back to Setup so a
                     // later Ingest or LoadIngesterAsync starts from scratch.
                     if (ValidateIngesterReady(true))
                     {
+                        if (Status == Statuses.Ready)
+                        {
+                            Status = Statuses.Setup;
+                        }
                         LoadIngesterAsync();
                     }
                     else
@@ -1287,6 +1298,11 @@ namespace MCnet.Legacy
             lock (_locker)
             {
                 BackgroundWorker worker = sender as BackgroundWorker;
+                // Backup library if configured to do so.
+                if (this.BackupFirst)
+                {
+                    MCCore.BackupLibrary();
+                }
                 Statuses localStatus = Statuses.Completed;
                 foreach (SourceItem source in this.Sources)
                 {
