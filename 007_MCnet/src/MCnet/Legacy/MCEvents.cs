@@ -160,7 +160,7 @@ namespace MCnet.Legacy {
                     case "MCC: NOTIFY_SKIN_CHANGED":
                         // Skin changes also leave OptionalParameter null.
                         var skinChangedArgs = new MCCEventArgs();
-                        skinChangedArgs.MCCommand = "MCC: NOTIFY_SKIN_CHANGED";
+                        skinChangedArgs.MCCommand = "NOTIFY_SKIN_CHANGED";
                         OnSkinChanged(skinChangedArgs);
                         break;
                     case "MCC: NOTIFY_EQ_CHANGED":
