@@ -317,9 +317,12 @@ namespace MCnet
         }
         else
         {
-          // Clearing the name means no new filename is passed to the ingest file for this item.
+          // Clearing the names means no new filename is passed to the ingest file for any item.
           newIMJPlaylist = null;
-          Sources[0].NewFilename = null;
+          foreach (SourceItem si in Sources)
+          {
+            si.NewFilename = null;
+          }
         }
       }
     }
@@ -526,6 +529,7 @@ namespace MCnet
                 completed = Statuses.Failed;
               }
             }
+            Status = completed;
             return completed;
           }
         }
@@ -604,6 +608,12 @@ namespace MCnet
       lock (_locker)
       {
         BackgroundWorker worker = sender as BackgroundWorker;
+
+        // do the backup first if selected
+        if (BackupFirst)
+        {
+          MC.BackupLibrary();
+        }
 
         Statuses completed = Statuses.Completed;
 

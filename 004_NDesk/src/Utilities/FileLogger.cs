@@ -114,8 +114,8 @@ namespace Utilities
         {
           // The pattern matches only the dated rotated files, so the fixed-name log is never
           // deleted. For example, with DeleteLogDays 0, files created more than seven days ago are
-          // removed.
-          FileInfo[] fi = MyDirectory.GetFiles(Assembly.GetExecutingAssembly().GetName().Name + "-Log-*.txt", SearchOption.TopDirectoryOnly);
+          // removed. The folder searched is the one the log was just written to.
+          FileInfo[] fi = new FileInfo(FileName).Directory.GetFiles(Assembly.GetExecutingAssembly().GetName().Name + "-Log-*.txt", SearchOption.TopDirectoryOnly);
 
           foreach (FileInfo f in fi)
           {
