@@ -19,7 +19,8 @@ namespace MCAutomationSuite.Tests.MCVideoRedoer
 
         public void Dispose()
         {
-            Directory.Delete(_folder, true);
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
         }
 
         /// <summary>A recording on disk and a library that holds it with two fields.</summary>
@@ -187,6 +188,43 @@ namespace MCAutomationSuite.Tests.MCVideoRedoer
             Assert.Equal(source, (string)XDocument.Load(project).Root.Attribute("Source"));
             Assert.NotNull(XDocument.Load(project).Root.Element("AdScan"));
             Assert.Equal("Show", Field(LibraryFile(library, project), "Name"));
+        }
+
+        [Fact]
+        public void OptionChangedBeforeVideoReDoLoads_SavesTheDefaultsAndCloses()
+        {
+            bool closed = false;
+            OnThreadOfItsOwn(() =>
+            {
+                var form = new formMain();
+                form.FormClosed += (s, e) => closed = true;
+                // Answers Yes when the window asks to save the defaults.
+                var answer = new System.Windows.Forms.Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Save Defaults?");
+                    if (box != null)
+                        box.Controls.OfType<Button>().First(b => b.Text.Contains("Yes")).PerformClick();
+                };
+                try
+                {
+                    // The VideoReDo load starts when the window shows; its completion is not pumped, so it has not loaded.
+                    form.Show();
+                    Application.DoEvents();
+                    var autoExit = (CheckBox)form.Controls.Find("checkBoxAutoExit", true).Single();
+                    // A change, and back: the defaults saved are those loaded.
+                    autoExit.Checked = !autoExit.Checked;
+                    autoExit.Checked = !autoExit.Checked;
+                    answer.Start();
+                    form.Close();
+                }
+                finally
+                {
+                    answer.Dispose();
+                    form.Dispose();
+                }
+            });
+            Assert.True(closed);
         }
 
         [Theory]

@@ -103,9 +103,9 @@ namespace MCVideoRedoer
                 if ( File.Exists( value ) )
                 {
                     //can't use AdScanPass mode with a ProjectFile as input
-                    if ( Path.GetExtension( SourceFilename ) == "VPrj" && _adScanMode )
+                    if ( string.Equals( Path.GetExtension( value ), ".VPrj", StringComparison.OrdinalIgnoreCase ) && _adScanMode )
                     {
-                        SetProperty( ref _adScanMode, false );
+                        SetProperty( ref _adScanMode, false, "AdScanMode" );
                     }
                     SetProperty( ref _sourceFilename, value );
                 }
@@ -203,12 +203,11 @@ namespace MCVideoRedoer
         {
             get
             {
-                // Reading this can raise PropertyChanged: a ".VPrj" source forces the mode off,
-                // which runs AdScanModeSetup(false). The comparison is case-sensitive and includes
-                // the dot, so ".vprj" does not match.
+                // Reading this can raise PropertyChanged: a ".VPrj" source, in any case, forces the
+                // mode off, which runs AdScanModeSetup(false).
                 if ( !string.IsNullOrEmpty( this.SourceFilename ) )
                 {
-                    if ( Path.GetExtension( this.SourceFilename ) == ".VPrj" )
+                    if ( string.Equals( Path.GetExtension( this.SourceFilename ), ".VPrj", StringComparison.OrdinalIgnoreCase ) )
                     {
                         if ( _adScanMode )
                         {
@@ -484,7 +483,11 @@ namespace MCVideoRedoer
                 Program.Options.SaveSettings();
                 this.SaveIngesterSettings();
                 
-                Properties.Settings.Default.LastProfileIndex = System.Convert.ToInt32( this.SelectedProfile.Index );
+                // No profile is selected before VideoReDo has loaded; the stored index then stays.
+                if ( this.SelectedProfile != null )
+                {
+                    Properties.Settings.Default.LastProfileIndex = System.Convert.ToInt32( this.SelectedProfile.Index );
+                }
 
                 //all done, save everything to disk for next time
                 Properties.Settings.Default.Save();
@@ -1455,8 +1458,9 @@ namespace MCVideoRedoer
                     //  but this is more accurate and threfore preferred.
                     double currentProgress = VRDnet.VRD.Instance.OutputPercentComplete;
                     // Convert.ToInt32 rounds to the nearest integer, with halves going to even:
-                    // 42.5 gives 42 and 43.5 gives 44.
-                    worker.ReportProgress( Convert.ToInt32( currentProgress ) );
+                    // 42.5 gives 42 and 43.5 gives 44. A value over 100 is reported as 100, the
+                    // progress bar's maximum.
+                    worker.ReportProgress( Math.Min( Convert.ToInt32( currentProgress ), 100 ) );
                 }
                 else if ( this.AdScanMode && VRDnet.VRD.Instance.IsScanInProgress() )
                 {
