@@ -166,8 +166,12 @@ namespace MCVideoRedoer
 
                 Program.Options.SaveSettings();
                 SaveIngesterSettings();
-                // The profile index is stored on its own, outside Program.Options.SaveSettings.
-                Properties.Settings.Default.LastProfileIndex = Convert.ToInt32(SelectedProfile.Index);
+                // The profile index is stored on its own, outside Program.Options.SaveSettings. No
+                // profile is selected before VideoReDo has loaded; the stored index then stays.
+                if (SelectedProfile != null)
+                {
+                    Properties.Settings.Default.LastProfileIndex = Convert.ToInt32(SelectedProfile.Index);
+                }
                 MCVideoRedoer.Properties.Settings.Default.Save();
             }
         }
@@ -248,9 +252,9 @@ namespace MCVideoRedoer
                 {
                     //only change adScanMode off when you enter a new source file, not each source box validation
                     // a source change can legally turn this setting off in some ways, but otherwise it will be on
-                    if (Path.GetExtension(SourceFilename) == "VPrj" && _adScanMode)
+                    if (string.Equals(Path.GetExtension(value), ".VPrj", StringComparison.OrdinalIgnoreCase) && _adScanMode)
                     {
-                        SetProperty(ref this._adScanMode, false);
+                        SetProperty(ref this._adScanMode, false, "AdScanMode");
                     }
 
                     SetProperty(ref _sourceFilename, value);
@@ -277,15 +281,15 @@ namespace MCVideoRedoer
                 // FileInfo(null) in CheckProcessReady is only reached once a source exists.
                 if (string.IsNullOrEmpty(SourceFilename)) { return null; }
 
-                // The property setter stores the extension without a leading dot. Reading it back
-                // adds one so Path.ChangeExtension gets a proper extension. In AdScan mode the
-                // getter keeps returning "VPrj", so this setter call repeats on every read.
-                if (StringUtilities.Left(NewExtension, 1) != ".") { NewExtension = "." + NewExtension; }
+                // The property setter stores the extension without a leading dot. A copy read here
+                // gets one so Path.ChangeExtension gets a proper extension.
+                string extension = NewExtension;
+                if (StringUtilities.Left(extension, 1) != ".") { extension = "." + extension; }
 
                 // The source is renamed to the new extension and then made unique, for example
                 // show.ts with profile mp4 becomes show.mp4, or the next free variant of it if
                 // that name exists.
-                return StringUtilities.NextAvailableFilename(Path.ChangeExtension(SourceFilename, NewExtension));
+                return StringUtilities.NextAvailableFilename(Path.ChangeExtension(SourceFilename, extension));
             }
         }
 
@@ -330,6 +334,7 @@ namespace MCVideoRedoer
                         throw new InvalidOperationException("Fatal Error: VideoReDo has no valid profile at index 1.");
                     }
 
+                    NewExtension = newProfile.Extension;
                     SetProperty(ref selectedProfile, newProfile);
                 }
             }
@@ -399,7 +404,7 @@ namespace MCVideoRedoer
             get
             {
                 //We protect the AdScanMode check from being true with a VPrj Source, as that doesn't make sense.
-                if (!string.IsNullOrEmpty(SourceFilename) && Path.GetExtension(SourceFilename) == ".VPrj" && _adScanMode)
+                if (!string.IsNullOrEmpty(SourceFilename) && string.Equals(Path.GetExtension(SourceFilename), ".VPrj", StringComparison.OrdinalIgnoreCase) && _adScanMode)
                 {
                     SetProperty(ref this._adScanMode, false);
                 }
@@ -579,8 +584,8 @@ namespace MCVideoRedoer
 
             try
             {
-                // A parse failure is thrown rather than stored, so it is not shown in the later
-                // error dialog. Unknown extra arguments are only recorded and block autorun.
+                // A parse failure, like unknown extra arguments, is only recorded and blocks
+                // autorun; the later error dialog shows it.
                 extraCliArgs = p.Parse(cliArgs);
             }
             catch (OptionException e)
@@ -589,7 +594,10 @@ namespace MCVideoRedoer
                 sb.AppendLine("  Parsing Error:");
                 sb.AppendLine("  " + e.Message);
                 sb.AppendLine("  AutoRun will be disabled.");
-                throw new InvalidOperationException(sb.ToString(), e);
+
+                CliParseError = true;
+                CliParseErrorMessage = sb.ToString();
+                extraCliArgs = null;
             }
 
             if (extraCliArgs != null && extraCliArgs.Count > 0)
@@ -1359,14 +1367,15 @@ namespace MCVideoRedoer
                 else
                 {
                     // Poll every 2 seconds. Progress is reported as a whole percentage, for
-                    // example 47.6 becomes 48 through Convert.ToInt32 rounding.
+                    // example 47.6 becomes 48 through Convert.ToInt32 rounding; a value over 100
+                    // (which VideoReDo can report) as 100, the progress bar's maximum.
                     System.Threading.Thread.Sleep(2000); //2 seconds
 
                     if (VRD.Instance.IsOutputInProgress())
                     {
                         //Report back Processing _output progress
                         double progress = VRD.Instance.OutputPercentComplete;
-                        worker.ReportProgress(Convert.ToInt32(progress));
+                        worker.ReportProgress(Math.Min(Convert.ToInt32(progress), 100));
                     }
                     else if (AdScanMode && VRD.Instance.IsScanInProgress())
                     {
@@ -1426,8 +1435,9 @@ namespace MCVideoRedoer
         {
             // QsfPassComplete can only go from false to true, so after the first pass this
             // dispatch always moves on to the AdScan or normal finish for the rest of this form's
-            // life.
-            if (Program.Options.QsfFirstMode && !QsfPassComplete)
+            // life. An AdScan run makes no QSF pass (DoWork tests AdScan first), so its result
+            // goes to the AdScan finish.
+            if (Program.Options.QsfFirstMode && !QsfPassComplete && !AdScanMode)
             { 
                 return FinishVRDQsfMode(finishedFile, cancelled);
             }
