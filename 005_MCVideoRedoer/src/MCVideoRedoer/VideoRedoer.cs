@@ -107,11 +107,10 @@ namespace MCVideoRedoer
                 // A path that does not exist on disk is stored as null rather than rejected.
                 if (System.IO.File.Exists(value))
                 {
-                    // Reads the getter before the field is assigned, so this checks the previous
-                    // source file, not the new value.
-                    if (Path.GetExtension(this.SourceFilename) == ".VPrj" && _adScanMode)
+                    // A project file (of any case) as the new source cannot be ad scanned.
+                    if (string.Equals(Path.GetExtension(value), ".VPrj", StringComparison.OrdinalIgnoreCase) && _adScanMode)
                     {
-                        this.SetProperty<bool>(ref this._adScanMode, false);
+                        this.SetProperty<bool>(ref this._adScanMode, false, "AdScanMode");
                     }
                     this.SetProperty<string>(ref this._sourceFilename, value);
                 }
@@ -131,10 +130,11 @@ namespace MCVideoRedoer
                 {
                     return null;
                 }
-                // Makes sure the extension has a leading dot before Path.ChangeExtension; this
-                // writes through the private NewExtension setter.
-                if (StringUtilities.Left(this.NewExtension,1) != ".") NewExtension = "." + NewExtension;
-                string newFilename = Path.ChangeExtension(this.SourceFilename, NewExtension);
+                // Makes sure the extension has a leading dot before Path.ChangeExtension, on a copy,
+                // so the stored extension stays as it is.
+                string extension = this.NewExtension;
+                if (StringUtilities.Left(extension,1) != ".") extension = "." + extension;
+                string newFilename = Path.ChangeExtension(this.SourceFilename, extension);
                 return StringUtilities.NextAvailableFilename(newFilename);
             }
         }
@@ -157,6 +157,7 @@ namespace MCVideoRedoer
                 OnValidationError(invalidProfileMessage);
                 VRD.Profile defaultProfile = VRDnet.VRD.FindProfile(1);
                 if (defaultProfile == null) throw new InvalidOperationException("Fatal Error: VideoReDo has no valid profile at index 1.");
+                this.NewExtension = defaultProfile.Extension;
                 this.SetProperty<VRD.Profile>(ref this._selectedProfile, defaultProfile);
             }
         }
@@ -193,7 +194,7 @@ namespace MCVideoRedoer
             get
             {
                 if(!string.IsNullOrEmpty(this.SourceFilename)
-                    && Path.GetExtension(this.SourceFilename) == ".VPrj"
+                    && string.Equals(Path.GetExtension(this.SourceFilename), ".VPrj", StringComparison.OrdinalIgnoreCase)
                     && _adScanMode)
                 {
                     this.SetProperty<bool>(ref this._adScanMode, false);
@@ -281,9 +282,7 @@ namespace MCVideoRedoer
             {
                 return "Invalid --profile provided to process.  AutoRun is disabled.";
             }
-            // Reads the property rather than the argument, so this check also triggers the
-            // getter's own validation events.
-            if (this.NewExtension == "elementary")
+            if (newExtension == "elementary")
             {
                 return "Invalid --profile provided to process (elementary profiles cannot be used).  AutoRun is disabled.";
             }
@@ -477,9 +476,9 @@ namespace MCVideoRedoer
         }
         private bool FinishVRDProcessor(FileInfo finishedFile, bool cancelled)
         {
-            // The QSF branch is checked first, so with QSF mode on the first completion always
-            // runs the QSF finish even when ad scan mode is set.
-            if (Program.Options.QsfFirstMode && !this.QsfPassComplete)
+            // An ad scan makes no QSF pass (DoWork tests ad scan mode first), so with both modes on
+            // the completion runs the ad scan finish.
+            if (Program.Options.QsfFirstMode && !this.QsfPassComplete && !this.AdScanMode)
             {
                 return FinishVRDQsfMode(finishedFile, cancelled);
             }
@@ -534,7 +533,7 @@ namespace MCVideoRedoer
         {
             System.Threading.Thread.Sleep(2000);
             VRDnet.VRD.Instance.Close();
-            VRDnet.VRD.OpenFileIfNotOpen(finishedFile, false);
+            if (finishedFile != null) VRDnet.VRD.OpenFileIfNotOpen(finishedFile, false);
             if (finishedFile != null) finishedFile.Refresh();
             if ((finishedFile == null) || (!finishedFile.Exists) || cancelled)
             {
@@ -693,13 +692,13 @@ namespace MCVideoRedoer
         private void processorWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             FileInfo finishedFile = null;
-            // A cancelled worker is not allowed to read Result, so it is only read when not
-            // cancelled.
-            if (!e.Cancelled && e.Result != null)
+            // A cancelled or failed worker is not allowed to read Result, so it is only read when
+            // neither; a failed one finishes as a cancelled one does, as a failure.
+            if (!e.Cancelled && e.Error == null && e.Result != null)
             {
                 finishedFile = e.Result as FileInfo;
             }
-            if (this.FinishVRDProcessor(finishedFile, e.Cancelled))
+            if (this.FinishVRDProcessor(finishedFile, e.Cancelled || e.Error != null))
             {
                 Logger.Instance.AddLogMessage("VideoReDo Processing Completed.");
             }
