@@ -32,9 +32,9 @@ namespace MCVideoRedoer
             get { return _selectedProfile; }
             private set
             {
-                // A non-null extension is accepted here, so the elementary check below only runs
-                // when Extension is null and can never match; the fallback then selects profile 1.
-                if (value != null && value.Extension != null)
+                // A profile with an extension other than elementary is accepted; an elementary one
+                // is kept with a validation error, and any other falls back to profile 1.
+                if (value != null && value.Extension != null && string.Compare(value.Extension, "elementary", StringComparison.OrdinalIgnoreCase) != 0)
                 {
                     SetProperty(ref _selectedProfile, value, "SelectedProfile");
                     OnValidationErrorCleared("SelectedProfile");
@@ -86,9 +86,9 @@ namespace MCVideoRedoer
         {
             get
             {
-                // A .VPrj source is already a project, so ad scan mode is forced off for it. The
-                // comparison is case-sensitive, so ".vprj" keeps the mode.
-                if (Source.SourceFile != null && Path.GetExtension(Source.SourceFile.FullName) == ".VPrj" && _adScanMode)
+                // A .VPrj source (of any case) is already a project, so ad scan mode is forced off
+                // for it.
+                if (Source.SourceFile != null && string.Equals(Path.GetExtension(Source.SourceFile.FullName), ".VPrj", StringComparison.OrdinalIgnoreCase) && _adScanMode)
                     SetProperty(ref _adScanMode, false, "AdScanMode");
                 return _adScanMode;
             }
@@ -264,11 +264,12 @@ namespace MCVideoRedoer
         {
             FileInfo finishedFile = null;
 
-            // A cancelled worker's Result is ignored, so the finish handlers get null.
-            if (!e.Cancelled && e.Result != null)
+            // A cancelled or failed worker's Result is ignored (a failed one's cannot be read), so
+            // the finish handlers get null; a failed one finishes as a cancelled one, as a failure.
+            if (!e.Cancelled && e.Error == null && e.Result != null)
                 finishedFile = e.Result as FileInfo;
             
-            if (FinishVRDProcessor(finishedFile, e.Cancelled))
+            if (FinishVRDProcessor(finishedFile, e.Cancelled || e.Error != null))
                 SimpleLogger.Instance.Info("VideoReDo Processing Completed.");
             else
                 SimpleLogger.Instance.Error("VideoReDo Processing was not successful.");
@@ -284,8 +285,9 @@ namespace MCVideoRedoer
                 Output.OutputFile = finishedFile;
 
             // A successful QSF first pass starts the second run and does not raise completion yet;
-            // only a failed QSF pass completes the output as failed.
-            if (Program.Options.QsfFirstMode && !QsfPassComplete)
+            // only a failed QSF pass completes the output as failed. An ad scan makes no QSF pass
+            // (DoWork tests ad scan mode first), so it goes to the ad scan finish.
+            if (Program.Options.QsfFirstMode && !QsfPassComplete && !AdScanMode)
             {
                 //QSF Succeeded
                 if (FinishVRDQsfMode(finishedFile, cancelled))
@@ -343,12 +345,15 @@ namespace MCVideoRedoer
         {
             System.Threading.Thread.Sleep(2000);
             ((VideoReDo.IVideoReDo)VRD.Instance).Close();
-            // The finished file is opened and refreshed before the check, so it is assumed to be
-            // non-null here.
-            VRD.OpenFileIfNotOpen(finishedFile, false);
-            finishedFile.Refresh();
+            // The finished file is opened and refreshed before the check; a failed or cancelled
+            // pass leaves it null.
+            if (finishedFile != null)
+            {
+                VRD.OpenFileIfNotOpen(finishedFile, false);
+                finishedFile.Refresh();
+            }
 
-            if (!finishedFile.Exists || cancelled)
+            if (finishedFile == null || !finishedFile.Exists || cancelled)
             {
                 SimpleLogger.Instance.Error("VideoReDo QSF Processing Failed.  QSF File does not exist or was cancelled: " + Output.OutputFile.FullName);
                 return false;
