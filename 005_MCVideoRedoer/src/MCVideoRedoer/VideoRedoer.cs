@@ -774,12 +774,11 @@ namespace MCVideoRedoer
             }
         }
         /// <summary>
-        /// Clearing is signalled through the ValidationError event with an empty message;
-        /// ValidationErrorCleared is never raised here.
+        /// Clearing is signalled through the ValidationErrorCleared event with an empty message.
         /// </summary>
         protected virtual void OnValidationErrorCleared([CallerMemberName] string name = "")
         {
-            ValidationErrorEventHandler handler = this.ValidationError;
+            ValidationErrorClearedEventHandler handler = this.ValidationErrorCleared;
             if (handler != null)
             {
                 handler(this, new ValidationErrorEventArgs(name, string.Empty));
