@@ -62,7 +62,7 @@ namespace MCVideoRedoer
             }
             catch ( InvalidOperationException ex )
             {
-                // A malformed command line leaves the form's constructor with its message.
+                // A fatal set-up error leaves the form's constructor with its message.
                 MessageBox.Show( ex.Message, AppNameText, MessageBoxButtons.OK, MessageBoxIcon.Error );
                 Environment.ExitCode = ( int )ExitTypes.Failed;
                 return;

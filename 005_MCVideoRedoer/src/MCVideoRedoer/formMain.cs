@@ -681,8 +681,11 @@ namespace MCVideoRedoer
                 errors.AppendLine( "  " + ex.Message );
                 errors.AppendLine( "  AutoRun will be disabled." );
 
-                // This exception leaves Init and so the form's constructor.
-                throw new InvalidOperationException( errors.ToString(), ex );
+                // Like unrecognised arguments, this only sets CliParseError. FinalizeSetup then
+                // turns AutoRun off and shows this message.
+                this.CliParseError = true;
+                this.CliParseErrorMessage = errors.ToString();
+                extraArgs = null;
             }
 
             // ShowHelp ends the process, so nothing below runs when help is requested.
