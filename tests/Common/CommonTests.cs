@@ -5,6 +5,8 @@ using NLog;
 using prirenix.Common.Controls;
 using prirenix.Common.LegacyOptions;
 using prirenix.Common.Logging;
+using prirenix.Common.Options;
+using prirenix.Common.Test.Options;
 using Xunit;
 
 namespace MCAutomationSuite.Tests.Common
@@ -37,6 +39,24 @@ namespace MCAutomationSuite.Tests.Common
             Assert.True(loaded.RotateLog);
             Assert.True(loaded.DeleteOldLogs);
             Assert.Equal(12u, loaded.RotateLogDays);
+        }
+
+        [Fact]
+        public void OptionSets_KeepTheirOwnConfigChanged_WhichClearsAfterSaving_AndTheListReplacesBySetName()
+        {
+            var list = new OptionSetList();
+            var first = new TestOptions1 { StringOption1 = "old" };
+            list.Add("first", first);
+            list.ConfigChanged = false;
+            first.ConfigChanged = false;
+            new TestOptions2().IntOption2 = 3;
+
+            Assert.False(list.ConfigChanged);
+            Assert.False(first.ConfigChanged);
+
+            list["first"] = new TestOptions1 { StringOption1 = "new" };
+            Assert.Single(list);
+            Assert.Equal("new", ((TestOptions1)list["first"]).StringOption1);
         }
 
         [Fact]

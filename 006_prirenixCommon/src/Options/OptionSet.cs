@@ -62,7 +62,7 @@ namespace prirenix.Common.Options
         }
 
         [NonSerialized]
-        private static bool _configChanged;
+        private bool _configChanged;
         public virtual bool ConfigChanged
         {
             get { return _configChanged; }
@@ -196,7 +196,8 @@ namespace prirenix.Common.Options
 
         private void OptionSet_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (sender == this)
+            // ConfigChanged's own event is skipped, so that the flag can be cleared after saving
+            if (sender == this && e.PropertyName != "ConfigChanged")
             {
                 ConfigChanged = true;
             }

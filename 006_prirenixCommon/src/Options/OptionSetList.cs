@@ -158,7 +158,7 @@ namespace prirenix.Common.Options
         public OptionSet this[string name]
         {
             get { return OptionSets.First(s => (s.Name == name)); }
-            set { OptionSets.Add(value); }
+            set { Add(name, value); }
         }
 
         /// <summary>
@@ -241,6 +241,11 @@ namespace prirenix.Common.Options
         /// </summary>
         public virtual void Clear()
         {
+            foreach (var optionSet in OptionSets)
+            {
+                optionSet.PropertyChanged -= OptionSets_PropertyChanged;
+            }
+
             OptionSets.Clear();
         }
 
@@ -274,8 +279,11 @@ namespace prirenix.Common.Options
 
         private void OptionSets_ListChanged(object sender, ListChangedEventArgs e)
         {
-            // something changed, mark it so we know the option has changed
-            ConfigChanged = true;
+            // something changed, mark it so we know the option has changed (not a set's ConfigChanged flag, which is cleared after saving)
+            if (e.PropertyDescriptor == null || e.PropertyDescriptor.Name != "ConfigChanged")
+            {
+                ConfigChanged = true;
+            }
 
             switch (e.ListChangedType)
             {
