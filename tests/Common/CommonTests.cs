@@ -85,6 +85,22 @@ namespace MCAutomationSuite.Tests.Common
         }
 
         [Fact]
+        public void SimpleLogTarget_Deactivated_GetsNoMoreLines_AndLeavesNoRuleBehind()
+        {
+            using (var box = new TextBox { Multiline = true })
+            {
+                var logger = new SimpleFormControlLogger(box);
+                logger.ActivateLogger();
+                var rules = LogManager.Configuration.LoggingRules.Count;
+                logger.DeactivateLogger();
+                SimpleLogger.Instance.Info("after deactivation");
+
+                Assert.DoesNotContain("after deactivation", box.Text);
+                Assert.Equal(rules - 2, LogManager.Configuration.LoggingRules.Count);
+            }
+        }
+
+        [Fact]
         public void SetupFileLogger_WithSaveLog_WritesTheLogFile()
         {
             var options = new LoggerOptions { SaveLog = true };

@@ -1,3 +1,4 @@
+using System.Linq;
 using NLog;
 using NLog.Config;
 using NLog.Layouts;
@@ -91,17 +92,25 @@ namespace prirenix.Common.Logging
          {
             if (this.Activated)
             {
-               // Targets are detached from every rule, but the rules themselves stay in place.
-               foreach (var rule in LogManager.Configuration.LoggingRules)
+               // Targets are detached from every rule, and a rule left without targets is removed, so
+               // that a final rule cannot outlive its target and keep lines from a later activation.
+               foreach (var rule in LogManager.Configuration.LoggingRules.ToList())
                {
                   rule.Targets.Remove(this.FormattedLogTarget);
                   rule.Targets.Remove(this.UnformattedLogTarget);
+                  if (rule.Targets.Count == 0)
+                  {
+                     LogManager.Configuration.LoggingRules.Remove(rule);
+                  }
                }
+
+               this.FormattedLogTarget.Dispose();
+               this.UnformattedLogTarget.Dispose();
             }
 
-            // Reload runs and the post-process hook fires even when another thread deactivated
-            // first.
-            NLog.LogManager.Configuration.Reload();
+            // Loggers keep the targets they were configured with until they are reconfigured; this
+            // and the post-process hook run even when another thread deactivated first.
+            NLog.LogManager.ReconfigExistingLoggers();
             this.Activated = false;
             this.DeactivationPostProcess();
          }
