@@ -140,9 +140,8 @@ namespace prirenix.Common.Controls
                 checkBoxRotateLog.Enabled = false;
                 checkBoxDeleteOldLogs.Enabled = false;
             }
-            // The day count is enabled on SaveLog and DeleteOldLogs alone, without RotateLog,
-            // unlike the CheckedChanged handler.
-            if (Options.SaveLog && Options.DeleteOldLogs)
+            // The day count is enabled on all three flags, as in the CheckedChanged handler.
+            if (Options.SaveLog && Options.RotateLog && Options.DeleteOldLogs)
             {
                 numericUpDownRotateLogDays.Enabled = true;
                 labelDeleteOldLogs.Enabled = true;
