@@ -24,7 +24,7 @@ namespace prirenix.Common.Utilities
             }
 
             var arguments = $"IMPORT \"{filename}\"";
-            var regProcess = Process.Start(
+            using var regProcess = Process.Start(
                                  new ProcessStartInfo()
                                  {
                                      FileName = "reg.exe",
