@@ -16,9 +16,9 @@ namespace prirenix.Common.AutomationFramework {
 		private static readonly Logger ClassLogger = LogManager.GetCurrentClassLogger();
 
 		/// <summary>
-		/// Cancellation Token Source used when JobQueue is building
+		/// Cancellation Token Source used when JobQueue is building; replaced at the start of every build.
 		/// </summary>
-		private readonly CancellationTokenSource _listBuildingCTS = new CancellationTokenSource();
+		private CancellationTokenSource _listBuildingCTS = new CancellationTokenSource();
 		/// <summary>
 		/// Replaced at the start of every build, so a waiter always awaits the build that was
 		/// running when it checked.
@@ -85,9 +85,10 @@ namespace prirenix.Common.AutomationFramework {
 					}
 					break;
 				// A new CancelToken is pushed to every job, and jobs still Configuring get
-				// initialized.
+				// initialized; an empty queue (e.g. no valid Source) has no jobs to reach.
 				case "CancelToken":
-					await InitializeAllJobs(Jobs());
+					if(!Jobs().IsNullOrEmpty())
+						await InitializeAllJobs(Jobs());
 					break;
 
 				case "Options":
@@ -206,9 +207,9 @@ namespace prirenix.Common.AutomationFramework {
 		/// <returns> True if build succeeded.</returns>
 		protected async Task<bool> BuildJobQueue() {
 			ClassLogger.Trace("{0} AutomationEngine.BuildJobQueue() reached.", this.Name);
-			if(JobQueueIsBuilding) {
-				// A running build is canceled so the newer Source wins. The token source is never
-				// replaced, so later builds get a token that is already canceled.
+			// Checked again after each wait, because another waiter may have started a build first.
+			while(JobQueueIsBuilding) {
+				// A running build is canceled so the newer Source wins.
 				if(!JobQueueIsLocked)
 					_listBuildingCTS.Cancel();
 				ClassLogger.Debug("{0} is already building a JobQueue. Waiting for that process to finish...", this.Name);
@@ -222,6 +223,7 @@ namespace prirenix.Common.AutomationFramework {
 			}
 			JobQueueIsBuilding = true;
 			_listBuildingCompleted = new TaskCompletionSource<bool>();
+			_listBuildingCTS = new CancellationTokenSource();
 			var cancelToken = _listBuildingCTS.Token;
 			try {
 				// Unregister last job Queue
@@ -293,13 +295,12 @@ namespace prirenix.Common.AutomationFramework {
 			foreach(var job in jobList) {
 				// Ensure child has the current CancelToken.
 				job.CancelToken = this.CancelToken;
-				// Only jobs still Configuring and not yet initialized decide whether to wait. When
-				// any exist, every job's initializer is run.
+				// Only jobs still Configuring and not yet initialized have their initializer run.
 				if(job.HasInitialized == false && job.Status == AutomationStatuses.Configuring)
 					jobsToWaitFor.Add(job);
 			}
 			if(jobsToWaitFor.Count > 0) {
-				await Task.WhenAll(jobList.Select(job => job.RunInitalizerAsync()).ToList());
+				await Task.WhenAll(jobsToWaitFor.Select(job => job.RunInitalizerAsync()).ToList());
 				return false;
 			}
 			return true;
