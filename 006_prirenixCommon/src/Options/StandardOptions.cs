@@ -138,14 +138,22 @@ namespace prirenix.Common.Options
         private void InitEvents()
         {
             PropertyChanged += StandardOptionSets_PropertyChanged;
+            // the setters have already subscribed the sets when constructing; each is subscribed once
+            AutoRunOptions.PropertyChanged -= StandardOptionSets_PropertyChanged;
             AutoRunOptions.PropertyChanged += StandardOptionSets_PropertyChanged;
+            LoggerOptions.PropertyChanged -= StandardOptionSets_PropertyChanged;
             LoggerOptions.PropertyChanged += StandardOptionSets_PropertyChanged;
+            StorageOptions.PropertyChanged -= StandardOptionSets_PropertyChanged;
             StorageOptions.PropertyChanged += StandardOptionSets_PropertyChanged;
         }
 
         private void StandardOptionSets_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            OnPropertyChanged(this, e);
+            // its own events are not raised again, which would recurse without end
+            if (sender != this)
+            {
+                OnPropertyChanged(this, e);
+            }
         }
 
 
