@@ -279,7 +279,8 @@ namespace prirenix.Common.Options
 
         private void OptionSets_ListChanged(object sender, ListChangedEventArgs e)
         {
-            // something changed, mark it so we know the option has changed (not a set's ConfigChanged flag, which is cleared after saving)
+            // something changed, mark it so we know the option has changed (not a set's
+            // ConfigChanged flag, which is cleared after saving)
             if (e.PropertyDescriptor == null || e.PropertyDescriptor.Name != "ConfigChanged")
             {
                 ConfigChanged = true;
