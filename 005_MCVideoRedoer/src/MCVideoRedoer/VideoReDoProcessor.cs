@@ -170,14 +170,14 @@ namespace MCVideoRedoer
 
         void ReportVRDProgress(BackgroundWorker worker, DoWorkEventArgs e)
         {
-            while (((VideoReDo.IVideoReDo)VRD.Instance).IsOutputInProgress() || ((VideoReDo.IVideoReDo)VRD.Instance).IsScanInProgress())
+            while (VRD.Instance.IsOutputInProgress() || VRD.Instance.IsScanInProgress())
             {
                 if (worker.CancellationPending)
                 {
                     SimpleLogger.Instance.Info("Cancel request received.  Waiting for VideoReDo to abort...");
-                    ((VideoReDo.IVideoReDo)VRD.Instance).AbortOutput();
+                    VRD.Instance.AbortOutput();
                     int attemptCount = 0;
-                    while (((VideoReDo.IVideoReDo)VRD.Instance).IsOutputInProgress())
+                    while (VRD.Instance.IsOutputInProgress())
                     {
                         System.Threading.Thread.Sleep(1000);
                         attemptCount++;
@@ -186,7 +186,7 @@ namespace MCVideoRedoer
                     }
                     System.Threading.Thread.Sleep(2000);
                     FileInfo outputFile = e.Result as FileInfo;
-                    if (!((VideoReDo.IVideoReDo)VRD.Instance).IsOutputInProgress() && outputFile != null)
+                    if (!VRD.Instance.IsOutputInProgress() && outputFile != null)
                         outputFile.Delete();
 
                     e.Cancel = true;
@@ -196,19 +196,19 @@ namespace MCVideoRedoer
                 // Polls every 2 seconds. The output percentage is checked first; scan progress is
                 // estimated only when no output is running.
                 System.Threading.Thread.Sleep(2000);
-                if (((VideoReDo.IVideoReDo)VRD.Instance).IsOutputInProgress())
+                if (VRD.Instance.IsOutputInProgress())
                 {
-                    double progress = ((VideoReDo.IVideoReDo)VRD.Instance).OutputPercentComplete;
+                    double progress = VRD.Instance.OutputPercentComplete;
                     worker.ReportProgress(Convert.ToInt32(progress));
                 }
-                else if (AdScanMode && ((VideoReDo.IVideoReDo)VRD.Instance).IsScanInProgress())
+                else if (AdScanMode && VRD.Instance.IsScanInProgress())
                 {
                     //VRD doesn't expose the scan percentage, so estimate it from the cursor position.
-                    int runtimeMilliseconds = Convert.ToInt32(((VideoReDo.IVideoReDo)VRD.Instance).GetProgramDuration()) * 10;
-                    ((VideoReDo.IVideoReDo)VRD.Instance).GetCursorTimeMsec();
+                    int runtimeMilliseconds = Convert.ToInt32(VRD.Instance.GetProgramDuration()) * 10;
+                    VRD.Instance.GetCursorTimeMsec();
                     // The integer division truncates the result, and a zero duration would throw
                     // here.
-                    int progress = ((VideoReDo.IVideoReDo)VRD.Instance).GetCursorTimeMsec() / runtimeMilliseconds;
+                    int progress = VRD.Instance.GetCursorTimeMsec() / runtimeMilliseconds;
                     if (progress < 100)
                         worker.ReportProgress(progress);
                     else
@@ -317,7 +317,7 @@ namespace MCVideoRedoer
         {
             // Gives VideoReDo a moment before closing. VideoReDo quits only if Close succeeds.
             System.Threading.Thread.Sleep(2000);
-            if (((VideoReDo.IVideoReDo)VRD.Instance).Close())
+            if (VRD.Instance.Close())
                 VRD.QuitVRD();
 
             // Refresh clears cached file info, so the existence check sees the file just written.
@@ -344,7 +344,7 @@ namespace MCVideoRedoer
         private bool FinishVRDQsfMode(FileInfo finishedFile, bool cancelled)
         {
             System.Threading.Thread.Sleep(2000);
-            ((VideoReDo.IVideoReDo)VRD.Instance).Close();
+            VRD.Instance.Close();
             // The finished file is opened and refreshed before the check; a failed or cancelled
             // pass leaves it null.
             if (finishedFile != null)
@@ -382,7 +382,7 @@ namespace MCVideoRedoer
             projectFile.Refresh();
             if (projectFile.Exists)
             {
-                ((VideoReDo.IVideoReDo)VRD.Instance).Close();
+                VRD.Instance.Close();
                 return true;
             }
             else
