@@ -443,7 +443,7 @@ namespace MCVideoRedoer
                     double cursor = VRDnet.VRD.Instance.GetCursorTimeMsec();
                     // Integer division truncates, and the result is clamped to 100 below because
                     // the cursor can pass the reported duration.
-                    int progress = (int)(VRDnet.VRD.Instance.GetCursorTimeMsec() / duration);
+                    int progress = VRDnet.VRD.Instance.GetCursorTimeMsec() / duration;
                     if (progress < 100)
                     {
                         worker.ReportProgress(progress);
