@@ -318,9 +318,9 @@ namespace MCVideoRedoer
         private void LoadProcessor()
         {
             Logger.Instance.AddLogMessage("Loading VideoReDo in a Background Thread...");
-            VRDnet.VRD.AsyncLoader aL = new VRDnet.VRD.AsyncLoader();
-            aL.AsyncLoadCompleted += vrdLoader_AsyncLoadCompleted;
-            aL.LoadAsync();
+            VRDnet.VRD.AsyncLoader vrdLoader = new VRDnet.VRD.AsyncLoader();
+            vrdLoader.AsyncLoadCompleted += vrdLoader_AsyncLoadCompleted;
+            vrdLoader.LoadAsync();
         }
         private void vrdLoader_AsyncLoadCompleted(object sender, EventArgs e)
         {
