@@ -106,8 +106,8 @@ namespace prirenix.Common.Options
 
             using (var fs = File.Create(saveFile.FullName))
             {
-                var bb = new BinaryFormatter();
-                bb.Serialize(fs, this);
+                var bf = new BinaryFormatter();
+                bf.Serialize(fs, this);
             }
         }
 
