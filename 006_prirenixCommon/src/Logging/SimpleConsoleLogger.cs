@@ -1,9 +1,5 @@
 using NLog.Targets;
 
-
-using SystemColor = System.Drawing.Color;
-
-
 namespace prirenix.Common.Logging
 {
    public class SimpleConsoleLogger : SimpleLogTarget
