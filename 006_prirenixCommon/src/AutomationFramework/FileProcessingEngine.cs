@@ -1,6 +1,6 @@
 using System.IO;
 using NLog;
-using UnusedAnnotations = prirenix.Common.Annotations;
+using JetBrains.Annotations;
 
 namespace prirenix.Common.AutomationFramework {
 	public abstract class

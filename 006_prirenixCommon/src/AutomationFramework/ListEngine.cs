@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using NLog;
 using prirenix.Common.Utilities;
-using UnusedAnnotations = prirenix.Common.Annotations;
+using JetBrains.Annotations;
 
 namespace prirenix.Common.AutomationFramework {
 	public abstract class ListEngine<TProduct>
@@ -283,7 +283,7 @@ namespace prirenix.Common.AutomationFramework {
 		/// <returns> True if no Jobs needed to be initialized. Else, False. </returns>
 		/// <remarks> Overriding classes are responsible for suppressing FatalExceptions
 		/// that should not cascade.</remarks>
-		protected virtual async Task<bool> InitializeAllJobs([UnusedAnnotations.NotNull] IEnumerable<AutomationProcessor> jobs) {
+		protected virtual async Task<bool> InitializeAllJobs([NotNull] IEnumerable<AutomationProcessor> jobs) {
 			if(jobs == null)
 				throw new ArgumentNullException(nameof(jobs), @"The jobs parameter is null");
 			var jobList = jobs.ToList();

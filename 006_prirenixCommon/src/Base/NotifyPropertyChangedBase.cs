@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using UnusedAnnotations = JetBrains.Annotations;
+using JetBrains.Annotations;
 
 namespace prirenix.Common.Base {
 	/// <summary>
@@ -18,7 +18,7 @@ namespace prirenix.Common.Base {
 		/// <param name="field">the property being set</param>
 		/// <param name="value">the value to set it to</param>
 		/// <param name="name"> If not set, determined automatically by compiler </param>
-		[UnusedAnnotations.NotifyPropertyChangedInvocator]
+		[NotifyPropertyChangedInvocator]
 		protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string name = "") {
 			// Equal values raise no event, so handlers never see a no-op set; the default comparer
 			// is used, so reference types compare by their own Equals.
