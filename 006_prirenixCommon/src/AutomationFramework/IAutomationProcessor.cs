@@ -1,46 +1,47 @@
+using System;
 using System.ComponentModel;
-using JetBrains.Annotations;
-using prirenix.Common.Logging;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace prirenix.Common.AutomationFramework
 {
     /// <summary>
-    /// The exposed public interface for an AutomationProcessor
+    /// Contract for one automation step; property changes are raised through
+    /// INotifyPropertyChanged.
     /// </summary>
-    /// <typeparam name="TSource">The type of the source.</typeparam>
-    /// <typeparam name="TResult">The type of the result.</typeparam>
-    [PublicAPI]
-    public interface IAutomationProcessor<TSource, out TResult> : IAutomationProcessor, INotifyPropertyChanged
-        where TSource : IAutomationProduct<object> where TResult : IAutomationProduct<object>
+    public interface IAutomationProcessor : INotifyPropertyChanged
     {
+        String Name { get; }
+
         /// <summary>
-        /// Gets a value to determine if this processor can initialize the Result property through the given Source property
+        /// DefaultValue is metadata only; it does not set the value at runtime.
         /// </summary>
         [DefaultValue(true)]
-        bool SourceInitializes { get; }
+        bool SupportsCancellation { get; }
+
+        AutomationProcessor.AutoRunModes AutoRunMode { get; }
+
+        AutomationProcessor.AutomationStatuses Status { get; }
+
+        String StatusMessage { get; }
+
+        int ProgressPercentage { get; }
+
+        IAutomationOptions Options { get; set; }
 
         /// <summary>
-        /// Gets a value indicating that this Automation Processor requires that the Product Source's (TSource) Exists property to be true.
-        /// Defaults to False, since some Automation Processors can create products given null items.
+        /// Token the step checks while running; settable so callers can supply it before
+        /// RunProcessor.
         /// </summary>
-        [DefaultValue(false)]
-        bool RequireSourceExists { get; }
+        CancellationToken CancelToken { get; set; }
+
+        void Initialize();
 
         /// <summary>
-        /// Gets or sets the Source product if the processor requires it for input.
+        /// Runs the step asynchronously and returns the final status.
         /// </summary>
-        TSource Source { get; set; }
+        Task<AutomationProcessor.AutomationStatuses> RunProcessor();
 
-        /// <summary>
-        /// Gets the Result product from the Automation Processor
-        /// </summary>
-        TResult Result { get; }
-
-        /// <summary>
-        /// Gets a value indicating that this Automation Processor requires that the target Product (TResult) Exists Property to be true, for the Job to be successful.
-        /// Defaults to True, since most Automation Processors will fail if the result does not exist.
-        /// </summary>
-        [DefaultValue(true)]
-        bool RequireResultExists { get; }
+        event ProgressChangedEventHandler ProgressChanged;
     }
 }
