@@ -96,19 +96,19 @@ namespace prirenix.Common.Options
                 }
 
                 // if the key doesn't exist, create it
-                var loggerOptions = new StorageOptions();
+                var storageOptions = new StorageOptions();
 
                 // add event handlers
-                loggerOptions.PropertyChanged += StandardOptionSets_PropertyChanged;
+                storageOptions.PropertyChanged += StandardOptionSets_PropertyChanged;
 
                 // add the new options to the list
-                Add(loggerOptions);
+                Add(storageOptions);
 
                 // notify subscribers about the update
                 OnPropertyChanged(this, new PropertyChangedEventArgs(StandardOptionSets.StorageOptions));
 
                 // return the new value
-                return loggerOptions;
+                return storageOptions;
             }
 
             set
