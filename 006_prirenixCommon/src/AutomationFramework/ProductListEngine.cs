@@ -121,8 +121,8 @@ namespace prirenix.Common.AutomationFramework
             ProgressPercentage = -1;
             if (JobQueueIsBuilding)
                 await BuildJobQueue();
-            var test = JobQueue.Where(job => !job.HasFinished).ToList();
-            while (test.Count > 0)
+            var unfinishedJobs = JobQueue.Where(job => !job.HasFinished).ToList();
+            while (unfinishedJobs.Count > 0)
             {
                 // The rollup is checked before each batch so a halted engine, a job awaiting
                 // configuration or cancellation stops further batches.
@@ -138,10 +138,10 @@ namespace prirenix.Common.AutomationFramework
                 // and waits for all of them; e.g. limit 2 with 5 jobs takes 3 passes.
                 await Task.WhenAll(
                     ProcessorConcurrencyLimit > 0 ?
-                        test.Take(ProcessorConcurrencyLimit).Select(task => task.RunProcessorAsync()).ToList()
-                        : test.Select(task => task.RunProcessorAsync()).ToList());
+                        unfinishedJobs.Take(ProcessorConcurrencyLimit).Select(job => job.RunProcessorAsync()).ToList()
+                        : unfinishedJobs.Select(job => job.RunProcessorAsync()).ToList());
 
-                test = JobQueue.Where(job => !job.HasFinished).ToList();
+                unfinishedJobs = JobQueue.Where(job => !job.HasFinished).ToList();
                 ProgressPercentage = CalculateProgressPercentage();
             }
 
