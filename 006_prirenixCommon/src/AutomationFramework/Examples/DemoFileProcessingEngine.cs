@@ -98,17 +98,17 @@ namespace prirenix.Common.AutomationFramework.Examples
         {
             // Both processors share this engine's Options; only ConfigurationProperty differs
             // between them.
-            var p = new BindingList<AutomationProcessor<IAutomationProduct<FileInfo>>>
+            var processors = new BindingList<AutomationProcessor<IAutomationProduct<FileInfo>>>
             {
                 new DemoFileProcessor() {Name = "DemoProcessor1", ConfigurationProperty = true, Options = Options},
                 new DemoFileProcessor() {Name = "DemoProcessor2", ConfigurationProperty = false, Options = Options}
             };
             // Only the first processor receives the source; the second gets no Source here and
             // depends on the chain to supply its input.
-            p[0].Source = source;
+            processors[0].Source = source;
             // Wraps an already-built list so the async signature is kept without real asynchronous
             // work.
-            return await Task.FromResult(p);
+            return await Task.FromResult(processors);
         }
     }
 }
