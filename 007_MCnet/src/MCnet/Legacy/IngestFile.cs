@@ -193,16 +193,15 @@ namespace MCnet.Legacy {
         public MediaCenter.IMJFileAutomation NewFile {
             get { return _newFile; }
             set {
-                var newFile = value as MediaCenter.IMJFileAutomation;
                 // Unlike OldFile, an entry with an empty Filename is rejected here, and all three
                 // new-file fields stay unchanged.
-                if(string.IsNullOrEmpty(newFile.Filename)) {
-                    SimpleLogger.Instance.Warn("Ingest File Item Warning: The NewFile does not exist in Media Center: " + value as string);
+                if(string.IsNullOrEmpty(value.Filename)) {
+                    SimpleLogger.Instance.Warn("Ingest File Item Warning: The NewFile does not exist in Media Center: " + value);
                 }
                 else {
-                    _newFile = newFile;
-                    _newFileKey = newFile.GetKey();
-                    _newFilename = newFile.Filename;
+                    _newFile = value;
+                    _newFileKey = value.GetKey();
+                    _newFilename = value.Filename;
                 }
             }
         }
