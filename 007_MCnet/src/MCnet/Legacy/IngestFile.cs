@@ -150,7 +150,6 @@ namespace MCnet.Legacy {
                 }
                 else {
                     _oldFileKey = _oldFile.GetKey();
-                    _oldFileKey = _oldFile.GetKey();
                     _oldFilename = _oldFile.Filename;
                 }
             }
