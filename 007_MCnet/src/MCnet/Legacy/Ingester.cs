@@ -1198,7 +1198,7 @@ namespace MCnet.Legacy
                 // worker or raising RunWorkerCompleted.
                 if (Sources == null || Sources.Count() == 0)
                 {
-                    Status = Statuses.Cancelled; ;
+                    Status = Statuses.Cancelled;
                     return;
                 }
                 // Status is set to Processing before the worker starts, so a second IngestAsync
