@@ -659,7 +659,7 @@ namespace MCnet.Legacy {
             Replace = 2
         }
         /// <summary>
-        /// Unprocessed is the default until ResultFile is assigned. The shown code never sets
+        /// Unprocessed is the default until ResultFile is assigned. Nothing in the suite sets
         /// Cancelled.
         /// </summary>
         public enum Statuses {
