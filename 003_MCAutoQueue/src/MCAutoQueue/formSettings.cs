@@ -525,14 +525,14 @@ namespace MCAutoQueue
 					// never blocks OK.
 					if (dataGridViewProcessors.Rows[e.RowIndex].Cells["Timeout"].Value != null && !ValidateTimeoutEntry(dataGridViewProcessors.Rows[e.RowIndex].Cells["Timeout"].Value.ToString()))
 					{
-                        var cell01 = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
-						cell01.ErrorText = "Invalid Timeout (Valid: 0 - 35,790 minutes)";
+                        var cell = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
+						cell.ErrorText = "Invalid Timeout (Valid: 0 - 35,790 minutes)";
 						buttonOK.Enabled = false; // Flag the form as invalid
 					}
 					else
 					{
-                        var cell05 = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
-						cell05.ErrorText = String.Empty;
+                        var cell = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
+						cell.ErrorText = String.Empty;
 					}
 					
 					break;
@@ -544,17 +544,17 @@ namespace MCAutoQueue
 					// NOTE: This has to be done before we handle processor names, or we may flag them as invalid or empty
 					if (thisProcessorSetting != null && thisProcessorSetting.DuplicateNameInList)
 					{
-                        var cell02 = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
-						cell02.ErrorText = "Duplicate Name Detected: Only the first processor defined with a given name will be used.";
+                        var cell = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
+						cell.ErrorText = "Duplicate Name Detected: Only the first processor defined with a given name will be used.";
 					}
 					else
 					{
-                        var cell03 = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                        var cell = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
 						// Only the duplicate message is removed, so other error text on this cell
 						// survives.
-						if (cell03.ErrorText.Contains("Duplicate Name Detected"))
+						if (cell.ErrorText.Contains("Duplicate Name Detected"))
 						{
-                            cell03.ErrorText = String.Empty;
+                            cell.ErrorText = String.Empty;
 						}
 					}
 					
@@ -574,10 +574,10 @@ namespace MCAutoQueue
 				case "Browse":
 					if (e.RowIndex >= 0)
 					{
-                        var cell04 = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                        var cell = dataGridViewProcessors.Rows[e.RowIndex].Cells[e.ColumnIndex];
                         // Column ToolTipText covers only the header; each button cell needs its
                         // own.
-                        cell04.ToolTipText = "Click to browse for a Processor executable to run.";
+                        cell.ToolTipText = "Click to browse for a Processor executable to run.";
 					}
 					
 					break;
