@@ -710,14 +710,14 @@ namespace MCAutoQueue
 			if (checkBoxNoTimeout.Checked && _enableErrorChecking)
 			{
 				// Generate the message:
-				var testConsistConfigMessage = "Disabling the Processor Timeout is not recommended." + Environment.NewLine
+				var confirmNoTimeoutMessage = "Disabling the Processor Timeout is not recommended." + Environment.NewLine
 					+ Environment.NewLine + "Enabling this option will allow a single crashed or non-responsive Processor script to lock up or crash MCAutoQueue."
 					+ Environment.NewLine + Environment.NewLine + "Are you sure you'd like to enable this setting?";
 				
 				// Button2 makes No the default, so pressing Enter declines.
-				DialogResult testConsistConfigResult = MessageBox.Show(testConsistConfigMessage, "Confirm enable No Timeout option?", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+				DialogResult confirmNoTimeoutResult = MessageBox.Show(confirmNoTimeoutMessage, "Confirm enable No Timeout option?", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 				
-				if (testConsistConfigResult == DialogResult.No)
+				if (confirmNoTimeoutResult == DialogResult.No)
 				{
 					// Unchecking here raises CheckedChanged again with Checked false, which skips
 					// the prompt and stores false; when this call resumes, the check below sees
