@@ -176,8 +176,8 @@ namespace MCAutoQueue
 
         private void pictureBoxLogo_Click(object sender, EventArgs e)
             {
-            AboutBoxMCAutoQueue AddWindow = new AboutBoxMCAutoQueue();
-            AddWindow.ShowDialog();
+            AboutBoxMCAutoQueue aboutBox = new AboutBoxMCAutoQueue();
+            aboutBox.ShowDialog();
             }
 
         private void buttonProcess_Click(object sender, EventArgs e)
