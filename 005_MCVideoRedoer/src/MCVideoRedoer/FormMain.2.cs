@@ -202,10 +202,10 @@ namespace MCVideoRedoer
         private Statuses status;
 
         /// <summary>
-        /// Gets a value indicating whether this _cliParseError.
+        /// Gets a value indicating whether the command line had a parse error.
         /// </summary>
         /// <value>
-        ///   <c>true</c> if _cliParseError; otherwise, <c>false</c>.
+        ///   <c>true</c> if the command line had a parse error; otherwise, <c>false</c>.
         /// </value>
         internal bool CliParseError
         {
@@ -218,7 +218,7 @@ namespace MCVideoRedoer
         /// Gets the message generated during command line parsing.  This is only useful if a parsing error occured.
         /// </summary>
         /// <value>
-        /// The cli _cliParseError message.
+        /// The command-line parse error message.
         /// </value>
         internal string CliParseErrorMessage 
         { 
@@ -239,7 +239,7 @@ namespace MCVideoRedoer
         /// Gets or sets the source filename.
         /// </summary>
         /// <value>
-        /// The _source filename.
+        /// The source filename.
         /// </value>
         internal string SourceFilename
         {
@@ -294,10 +294,10 @@ namespace MCVideoRedoer
         }
 
         /// <summary>
-        /// Gets or sets the selected _profile.
+        /// Gets or sets the selected profile.
         /// </summary>
         /// <value>
-        /// The selected _profile.
+        /// The selected profile.
         /// </value>
         internal VRD.Profile SelectedProfile
         {
@@ -365,7 +365,7 @@ namespace MCVideoRedoer
         /// Gets the filename that we should use for QSF Passes.
         /// </summary>
         /// <value>
-        /// The _qsf filename.
+        /// The QSF filename.
         /// </value>
         internal string QsfFilename
         {
@@ -419,10 +419,10 @@ namespace MCVideoRedoer
         private bool _adScanMode;
 
         /// <summary>
-        /// Gets or sets the ad scan previous _ingester.  This is used to store our current _ingester while working in AdScan mode.
+        /// Gets or sets the ad scan previous ingester.  This is used to store our current ingester while working in AdScan mode.
         /// </summary>
         /// <value>
-        /// The AdScan previous _ingester.
+        /// The AdScan previous ingester.
         /// </value>
         private Ingester AdScanPrevIngester
         {
@@ -444,15 +444,15 @@ namespace MCVideoRedoer
         private Ingester _adScanPrevIngester;
 
         /// <summary>
-        /// Gets or sets a value indicating whether [ad scan previous _config changed] to restore after AdScan processing
+        /// Gets or sets a value indicating whether [ad scan previous config changed] to restore after AdScan processing
         /// </summary>
         /// <value>
-        ///   <c>true</c> if [ad scan previous _config changed]; otherwise, <c>false</c>.
+        ///   <c>true</c> if [ad scan previous config changed]; otherwise, <c>false</c>.
         /// </value>
         private bool AdScanPrevConfigChanged { get; set; }
 
         /// <summary>
-        /// Gets or sets the new file extension to use, which is dependent on the _profile selected (or configured in the command line).  The user may not alter this.
+        /// Gets or sets the new file extension to use, which is dependent on the profile selected (or configured in the command line).  The user may not alter this.
         /// </summary>
         /// <value>
         /// The new extension.
@@ -494,10 +494,10 @@ namespace MCVideoRedoer
         private string _newExtension;
 
         /// <summary>
-        /// Gets the _ingester object used to load the final file into MC.
+        /// Gets the ingester object used to load the final file into MC.
         /// </summary>
         /// <value>
-        /// The _ingester.
+        /// The ingester.
         /// </value>
         internal Ingester Ingester 
         { 
@@ -507,11 +507,11 @@ namespace MCVideoRedoer
         private Ingester ingester;
 
         /// <summary>
-        /// Gets the _output file created as a result of the processing step.  
+        /// Gets the output file created as a result of the processing step.  
         /// If IngestMode is set to "Skip", this file will be the final output file.  Otherwise, it will be used during Ingesting or MPEG creation.
         /// </summary>
         /// <value>
-        /// The _output file.
+        /// The output file.
         /// </value>
         /// <remarks>
         /// This value will be null until the the VideoReDo processing is complete last.
@@ -533,7 +533,7 @@ namespace MCVideoRedoer
         /// Gets the help URL for this program.
         /// </summary>
         /// <value>
-        /// The _help URL.
+        /// The help URL.
         /// </value>
         internal string HelpURL
         {
@@ -623,7 +623,7 @@ namespace MCVideoRedoer
         /// <summary>
         /// Parses the ingest TYPE.
         /// </summary>
-        /// <param name="typeString">The type _string.</param>
+        /// <param name="typeString">The type string.</param>
         /// <returns>Returns a <see cref="IngestFile.IngestTypes"/> ingest types value.</returns>
         private IngestFile.IngestTypes ParseIngestType(string typeString)
         {
@@ -645,7 +645,7 @@ namespace MCVideoRedoer
         #endregion
         #region UI Code
         /// <summary>
-        /// Shows the _global options given then from the controller.
+        /// Shows the global options given then from the controller.
         /// </summary>
         private void ShowGlobalOptions()
         {
@@ -1139,7 +1139,7 @@ namespace MCVideoRedoer
                 comboProfiles.Enabled = false;
                 textBoxProfileExtension.Text = NewExtension;
 
-                //Prepare the _ingester object for AdScan Mode
+                //Prepare the ingester object for AdScan Mode
                 Ingester.IngestType = IngestFile.IngestTypes.Stack;
                 Ingester.StackClone = true;
                 Ingester.CloneOnlyStats = false;
@@ -1283,7 +1283,7 @@ namespace MCVideoRedoer
                     }
                 }
 
-                //log the _config data
+                //log the config data
                 SimpleLogger.Instance.Info("Processing file with VideoReDo:");
                 SimpleLogger.Instance.Info("  Source File: " + SourceFilename);
                 SimpleLogger.Instance.Info("  Destination File: " + OutputFile.FullName);
@@ -1350,7 +1350,7 @@ namespace MCVideoRedoer
                     // output can be removed.
                     System.Threading.Thread.Sleep(1000);
 
-                    //delete the _output file since the pass was cancelled.
+                    //delete the output file since the pass was cancelled.
                     FileInfo fileToDelete = e.Result as FileInfo;
                     if (!VRD.Instance.IsOutputInProgress() && fileToDelete != null)
                     {
@@ -1373,7 +1373,7 @@ namespace MCVideoRedoer
 
                     if (VRD.Instance.IsOutputInProgress())
                     {
-                        //Report back Processing _output progress
+                        //Report back Processing output progress
                         double progress = VRD.Instance.OutputPercentComplete;
                         worker.ReportProgress(Math.Min(Convert.ToInt32(progress), 100));
                     }
@@ -1458,7 +1458,7 @@ namespace MCVideoRedoer
             VRD.Instance.Close();
             VRD.QuitVRD();
 
-            //refresh the _output file object
+            //refresh the output file object
             OutputFile.Refresh();
 
             //If we are cancelled we must have not detected it above.  Fail out.
@@ -1518,7 +1518,7 @@ namespace MCVideoRedoer
             {
                 //We are going to leave the tempfolder intact in this case, so the QSF file can properly load
 
-                //open the qsf _output file into VRD (has to happen synchronously)
+                //open the qsf output file into VRD (has to happen synchronously)
                 VRD.OpenFileIfNotOpen(finishedFile, false);
 
                 //Flag this property for later
@@ -1604,7 +1604,7 @@ namespace MCVideoRedoer
         }
 
         /// <summary>
-        /// Runs the _ingester object.  If the background thread succeeds, allow the UI to proceed to final auto-exit handling.
+        /// Runs the ingester object.  If the background thread succeeds, allow the UI to proceed to final auto-exit handling.
         /// </summary>
         /// <param name="newFile">The processed and ready for ingesting file.</param>
         private void RunIngester(FileInfo newFile)
@@ -1645,11 +1645,11 @@ namespace MCVideoRedoer
             //Register for async events
             InitializeIngesterEvents();
 
-            //Begin the async _ingest process
+            //Begin the async ingest process
             Ingester.IngestAsync();
         }
         /// <summary>
-        /// Initializes the events for the asynchronous _ingester.
+        /// Initializes the events for the asynchronous ingester.
         /// </summary>
         private void InitializeIngesterEvents()
         {
@@ -1658,7 +1658,7 @@ namespace MCVideoRedoer
             Ingester.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Ingester_RunWorkerCompleted);
         }
         /// <summary>
-        /// Handles the RunWorkerCompleted event of the _ingester component.
+        /// Handles the RunWorkerCompleted event of the ingester component.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.ComponentModel.RunWorkerCompletedEventArgs"/> instance containing the event data.</param>
@@ -1717,7 +1717,7 @@ namespace MCVideoRedoer
                 throw new InvalidOperationException("Cannot run Normal VideoReDo processing when in QSF Mode until the QSF pass has completed!");
             }
 
-            //If we get here we can report on the _output progress until it is complete
+            //If we get here we can report on the output progress until it is complete
             ReportVRDProgress(worker, e);
         }
 
@@ -1740,7 +1740,7 @@ namespace MCVideoRedoer
             }
             else
             {
-                //Update the Processing _output percentage
+                //Update the Processing output percentage
                 progressBarProcess.Value = e.ProgressPercentage;
             }
         }
@@ -1795,7 +1795,7 @@ namespace MCVideoRedoer
         #endregion
         #region Events and Handlers
         /// <summary>
-        /// Handles the PropertyChanged event of the _ingester object.  Used mainly for updating the UI.
+        /// Handles the PropertyChanged event of the ingester object.  Used mainly for updating the UI.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
@@ -2243,7 +2243,7 @@ namespace MCVideoRedoer
         #endregion
 
         #region Enums, etc.
-        //Local _status enum
+        //Local status enum
         internal enum Statuses
         {
             /// <summary>
