@@ -170,7 +170,7 @@ namespace MCVideoRedoer
                 // profile is selected before VideoReDo has loaded; the stored index then stays.
                 if (SelectedProfile != null)
                 {
-                    Properties.Settings.Default.LastProfileIndex = Convert.ToInt32(SelectedProfile.Index);
+                    Properties.Settings.Default.LastProfileIndex = SelectedProfile.Index;
                 }
                 MCVideoRedoer.Properties.Settings.Default.Save();
             }

@@ -486,7 +486,7 @@ namespace MCVideoRedoer
                 // No profile is selected before VideoReDo has loaded; the stored index then stays.
                 if ( this.SelectedProfile != null )
                 {
-                    Properties.Settings.Default.LastProfileIndex = System.Convert.ToInt32( this.SelectedProfile.Index );
+                    Properties.Settings.Default.LastProfileIndex = this.SelectedProfile.Index;
                 }
 
                 //all done, save everything to disk for next time
