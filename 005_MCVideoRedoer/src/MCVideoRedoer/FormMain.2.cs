@@ -1342,7 +1342,7 @@ namespace MCVideoRedoer
 
                         // Wait at most 30 one-second polls for the abort to take effect. After
                         // that, give up and continue with the cancel.
-                        if (counter >= 0x1e) //30 seconds
+                        if (counter >= 30) //30 seconds
                             break;
                     }
 
