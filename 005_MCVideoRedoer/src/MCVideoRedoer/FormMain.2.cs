@@ -1130,7 +1130,7 @@ namespace MCVideoRedoer
                 }
 
                 //Make sure to save the current Ingester configuration since we are going to tweak it in Ad Scan Mode
-                AdScanPrevIngester = (Ingester).ShallowCopy();
+                AdScanPrevIngester = Ingester.ShallowCopy();
 
                 //I am pretty sure this is the right place for this, sneaky I know.  prevents us from asking to save during Ingest.
                 AdScanPrevConfigChanged = Program.Options.ConfigChanged;
