@@ -1473,7 +1473,6 @@ namespace MCVideoRedoer
                     //   duration, scaled so that the result is a percentage.
 
                     int programDuration = Convert.ToInt32( VRDnet.VRD.Instance.GetProgramDuration() ) * 10;
-                    double currentTime = VRDnet.VRD.Instance.GetCursorTimeMsec();
                     // Example: a duration of 600 becomes 6000, and a cursor at 300000 ms gives
                     // 300000 / 6000 = 50. Integer division truncates, and any result of 100 or
                     // more is reported as 100.
