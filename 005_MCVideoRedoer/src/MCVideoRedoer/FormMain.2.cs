@@ -1760,9 +1760,9 @@ namespace MCVideoRedoer
             }
 
             {
-                FileInfo metaResult = null;
+                FileInfo result = null;
 
-                // A cancelled worker leaves metaResult null, so each finish routine sees a missing
+                // A cancelled worker leaves result null, so each finish routine sees a missing
                 // file as well as the cancelled flag.
                 if (!e.Cancelled) //false except when do exception is thrown
                 {
@@ -1770,12 +1770,12 @@ namespace MCVideoRedoer
                     {
                         // The as operator is used because e.Result may be null or a different
                         // type. A direct cast would throw instead of giving null.
-                        metaResult = e.Result as FileInfo; //would fail with just a cast!
+                        result = e.Result as FileInfo; //would fail with just a cast!
                     }
                 }
 
                 //Handle completion and errors in the next step
-                if (FinishVRDProcessor(metaResult, e.Cancelled))
+                if (FinishVRDProcessor(result, e.Cancelled))
                 {
                     SimpleLogger.Instance.Info("VideoReDo Processing Completed.");
                 }
@@ -1975,31 +1975,31 @@ namespace MCVideoRedoer
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void buttonSourceBrowse_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openController = new OpenFileDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
 
             //Setup the open file dialog box
             if (Program.Options.LastSourceDirectory != null && Program.Options.LastSourceDirectory.Exists)
             {
-                openController.InitialDirectory = Program.Options.LastSourceDirectory.FullName;
+                openFileDialog.InitialDirectory = Program.Options.LastSourceDirectory.FullName;
             }
             else
             {
-                openController.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+                openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             }
 
-            openController.Filter = "All files (*.*)|*.*";
-            openController.Title = "Select Source File";
+            openFileDialog.Filter = "All files (*.*)|*.*";
+            openFileDialog.Title = "Select Source File";
 
-            if (openController.ShowDialog() == DialogResult.OK && File.Exists(openController.FileName))
+            if (openFileDialog.ShowDialog() == DialogResult.OK && File.Exists(openFileDialog.FileName))
             {
-                Program.Options.LastSourceDirectory = new DirectoryInfo(Path.GetDirectoryName(openController.FileName));
+                Program.Options.LastSourceDirectory = new DirectoryInfo(Path.GetDirectoryName(openFileDialog.FileName));
                 if (!string.IsNullOrEmpty(Program.Options.LastSourceDirectory.FullName))
                 {
                     Properties.Settings.Default.LastSourcePath = Program.Options.LastSourceDirectory.FullName;
                     Properties.Settings.Default.Save();
                 }
 
-                comboSource.Text = openController.FileName;
+                comboSource.Text = openFileDialog.FileName;
                 // Validation is called directly so a browsed file takes effect at once, without
                 // waiting for the combo to lose focus.
                 comboSource_Validating(null, null);

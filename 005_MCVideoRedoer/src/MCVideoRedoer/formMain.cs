@@ -1438,12 +1438,12 @@ namespace MCVideoRedoer
                     Thread.Sleep( 1000 );
 
                     //delete the (incomplete) new file
-                    FileInfo temp = e.Result as FileInfo;
+                    FileInfo fileToDelete = e.Result as FileInfo;
                     // The partial file in e.Result is deleted only if VideoReDo has stopped
                     // writing. If the 30-second wait ran out, the file stays on disk.
-                    if ( !VRDnet.VRD.Instance.IsOutputInProgress() && temp != null )
+                    if ( !VRDnet.VRD.Instance.IsOutputInProgress() && fileToDelete != null )
                     {
-                        temp.Delete();
+                        fileToDelete.Delete();
                     }
 
                     // e.Cancel makes RunWorkerCompleted see Cancelled, which discards e.Result and
@@ -1855,24 +1855,24 @@ namespace MCVideoRedoer
 
         private void checkBoxAdScanMode_CheckedChanged( object sender, EventArgs e )
         {
-            CheckBox me = ( CheckBox )sender;
+            CheckBox caller = ( CheckBox )sender;
 
             // The guard skips the write when the mode already matches. The AdScanMode setter runs
             // AdScanModeSetup through PropertyChanged.
-            if ( me.Checked != this.AdScanMode )
+            if ( caller.Checked != this.AdScanMode )
             {
-                this.AdScanMode = me.Checked;
+                this.AdScanMode = caller.Checked;
             }
         }
 
         private void checkBoxQsfPassFirst_CheckedChanged( object sender, EventArgs e )
         {
-            CheckBox me = ( CheckBox )sender;
+            CheckBox caller = ( CheckBox )sender;
 
             // QsfFirstMode is based off of the command line.  We need to allow the UI to trump it if the user changes it.
-            if ( me.Checked != Program.Options.QsfFirstMode )
+            if ( caller.Checked != Program.Options.QsfFirstMode )
             {
-                Program.Options.QsfFirstMode = me.Checked;
+                Program.Options.QsfFirstMode = caller.Checked;
                 Program.Options.ConfigChanged = true;
             }
 
@@ -1902,29 +1902,29 @@ namespace MCVideoRedoer
 
         private void buttonSourceBrowse_Click( object sender, EventArgs e )
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            OpenFileDialog openFileDialog = new OpenFileDialog();
 
             // if we have a valid path from before, let's give it back to the user as the starting point
             if ( Program.Options.LastSourceDirectory != null && Program.Options.LastSourceDirectory.Exists )
             {
-                openFileDialog1.InitialDirectory = Program.Options.LastSourceDirectory.FullName; 
+                openFileDialog.InitialDirectory = Program.Options.LastSourceDirectory.FullName; 
             }
             else
             {
-                openFileDialog1.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
+                openFileDialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
             }
 
-            openFileDialog1.Filter = "All files (*.*)|*.*";
-            openFileDialog1.Title = "Select Source File";
-            if ( openFileDialog1.ShowDialog() == DialogResult.OK && File.Exists( openFileDialog1.FileName ) )
+            openFileDialog.Filter = "All files (*.*)|*.*";
+            openFileDialog.Title = "Select Source File";
+            if ( openFileDialog.ShowDialog() == DialogResult.OK && File.Exists( openFileDialog.FileName ) )
             {
-                Program.Options.LastSourceDirectory = new DirectoryInfo( Path.GetDirectoryName( openFileDialog1.FileName ) );
+                Program.Options.LastSourceDirectory = new DirectoryInfo( Path.GetDirectoryName( openFileDialog.FileName ) );
                 if ( !String.IsNullOrEmpty( Program.Options.LastSourceDirectory.FullName ) )
                 {
                     Properties.Settings.Default.LastSourcePath = Program.Options.LastSourceDirectory.FullName;
                     Properties.Settings.Default.Save();
                 }
-                this.comboSource.Text = openFileDialog1.FileName;
+                this.comboSource.Text = openFileDialog.FileName;
                 // Setting Text does not raise Validating, so the handler is called directly. It
                 // never reads its arguments, so passing nulls is fine.
                 this.comboSource_Validating( null, null );
@@ -2112,8 +2112,8 @@ namespace MCVideoRedoer
 
         internal void ShowTrayBalloon( string message )
         {
-            int time = 3;
-            ShowTrayBalloon( message, time, ToolTipIcon.Info );
+            int defaultSecondsTimeout = 3;
+            ShowTrayBalloon( message, defaultSecondsTimeout, ToolTipIcon.Info );
         }
 
         internal void ShowTrayBalloon( string message, int secondsTimeout )
@@ -2123,8 +2123,8 @@ namespace MCVideoRedoer
 
         internal void ShowTrayBalloon( string message, ToolTipIcon icon )
         {
-            int time = 3;
-            ShowTrayBalloon( message, time, icon );
+            int defaultSecondsTimeout = 3;
+            ShowTrayBalloon( message, defaultSecondsTimeout, icon );
         }
 
         internal void ShowTrayBalloon( string message, int secondsTimeout, ToolTipIcon icon )
@@ -2132,8 +2132,8 @@ namespace MCVideoRedoer
             // Balloons show only while the tray icon is visible. The timeout is given in seconds.
             if ( this.notifyIconMain.Visible )
             {
-                int time = ( int )TimeSpanUtil.ConvertSecondsToMilliseconds( secondsTimeout );
-                this.notifyIconMain.ShowBalloonTip( time, Program.AppNameText, message, icon );
+                int millisecondsTimeout = ( int )TimeSpanUtil.ConvertSecondsToMilliseconds( secondsTimeout );
+                this.notifyIconMain.ShowBalloonTip( millisecondsTimeout, Program.AppNameText, message, icon );
             }
         }
 
