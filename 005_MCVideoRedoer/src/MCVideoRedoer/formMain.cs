@@ -56,7 +56,6 @@ namespace MCVideoRedoer
         private bool _cliParseError;
         private string _cliParseErrorMessage;
         private VRDnet.VRD.Profile _selectedProfile;
-        private bool _qsfPassCompleted;
         private string _qsfFilename;
         private bool _adScanMode;
         private Ingester _adScanPrevIngester;
