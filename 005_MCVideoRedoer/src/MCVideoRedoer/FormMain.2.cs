@@ -1312,7 +1312,7 @@ namespace MCVideoRedoer
         /// <summary>
         /// These counters are static, so they outlive a single run. FinishVRDQsfMode resets
         /// VrdProgressCounter to 0 before the second pass, so the drop back to low percentages is
-        /// not taken as a loop. VrdProgressLoops is never reset in the shown code.
+        /// not taken as a loop. VrdProgressLoops is never reset.
         /// </summary>
         private static int VrdProgressCounter;
         private static int VrdProgressLoops;
