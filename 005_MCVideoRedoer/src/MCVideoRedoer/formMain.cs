@@ -1981,7 +1981,7 @@ namespace MCVideoRedoer
             // count as a user change. Only a different profile marks ConfigChanged.
             if ( this.SelectedProfile != null )
             {
-                if ( this.SelectedProfile != ( VRDnet.VRD.Profile )comboProfiles.SelectedItem )
+                if ( this.SelectedProfile != comboProfiles.SelectedItem )
                 {
                     this.SelectedProfile = ( VRDnet.VRD.Profile )comboProfiles.SelectedItem;
                     Program.Options.ConfigChanged = true;
