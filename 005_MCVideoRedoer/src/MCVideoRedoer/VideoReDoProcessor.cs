@@ -205,7 +205,6 @@ namespace MCVideoRedoer
                 {
                     //VRD doesn't expose the scan percentage, so estimate it from the cursor position.
                     int runtimeMilliseconds = Convert.ToInt32(VRD.Instance.GetProgramDuration()) * 10;
-                    VRD.Instance.GetCursorTimeMsec();
                     // The integer division truncates the result, and a zero duration would throw
                     // here.
                     int progress = VRD.Instance.GetCursorTimeMsec() / runtimeMilliseconds;

@@ -439,8 +439,7 @@ namespace MCVideoRedoer
                     // GetProgramDuration is scaled by 10 so that cursor msec divided by it gives a
                     // percentage; e.g. a duration of 3600 gives 36000, and a cursor at 1,800,000
                     // msec gives 50.
-                    int duration = (Convert.ToInt32(VRDnet.VRD.Instance.GetProgramDuration())) * 10;
-                    double cursor = VRDnet.VRD.Instance.GetCursorTimeMsec();
+                    int duration = Convert.ToInt32(VRDnet.VRD.Instance.GetProgramDuration()) * 10;
                     // Integer division truncates, and the result is clamped to 100 below because
                     // the cursor can pass the reported duration.
                     int progress = VRDnet.VRD.Instance.GetCursorTimeMsec() / duration;
